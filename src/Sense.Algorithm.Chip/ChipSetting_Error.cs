@@ -1,6 +1,4 @@
 using Google.Protobuf;
-using HalconDotNet;
-using OpenCvSharp;
 using System;
 using System.ComponentModel;
 

@@ -6,7 +6,6 @@ using System.Drawing;
 using System.Xml.Serialization;
 using System.IO;
 using System.Transactions;
-using Sense.Vision.Proto;
 
 namespace Sense.Algorithm.Chip
 {

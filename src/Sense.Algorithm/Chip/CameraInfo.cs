@@ -1,4 +1,3 @@
-using Sense.Algorithm.Convert;
 using System;
 using System.ComponentModel;
 using System.Xml.Serialization;

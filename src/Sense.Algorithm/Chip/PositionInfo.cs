@@ -1,4 +1,3 @@
-using Sense.Algorithm.Convert;
 using System.Collections.Generic;
 using System.ComponentModel;
 

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Numerics;
 using System.IO;
-using OpenCvSharp;
 using System.Xml;
 using Google.Protobuf;
 using System.Threading;

@@ -1,0 +1,8 @@
+using System.ComponentModel;
+
+namespace Sense.Algorithm.Chip
+{
+    public class SpellingOptionsConverter : ExpandableObjectConverter
+    {
+    }
+}
