@@ -162,7 +162,7 @@ namespace Sense.Algorithm.Chip
                 instance.CfgInfo.products.Clear();
                 foreach (int modelId in modelIds)
                 {
-                    string modelPath = baseDirectory + modelId.ToString() + "\\";
+                    string modelPath = baseDirectory + modelId.ToString() + "/";
                     ProductInfo product = null;
 
                     if (File.Exists(baseDirectory + "/" + modelId.ToString() + "/product.xml"))
@@ -398,7 +398,7 @@ namespace Sense.Algorithm.Chip
 
                     bool bRep = false;
                     ResponseData<BlobConfigurationBuf> result = null;
-                    string modelPath = baseDirectory + AiId.ToString() + "\\";
+                    string modelPath = baseDirectory + AiId.ToString() + "/";
                     if (!Directory.Exists(modelPath))
                         Directory.CreateDirectory(modelPath);
                     result = PlatformSocketHandler.GetBlobConfigByName(PlatformSocketClient.Instance, materialId, "product.xml");
@@ -828,7 +828,7 @@ namespace Sense.Algorithm.Chip
                 if (item1 != null)
                 {
                     #region ProductInfo
-                    string modelPath = baseDirectory + product.id.ToString() + "\\";
+                    string modelPath = baseDirectory + product.id.ToString() + "/";
                     if (!Directory.Exists(modelPath))
                         continue;
                     var dic = new DirectoryInfo(modelPath);
@@ -844,7 +844,7 @@ namespace Sense.Algorithm.Chip
                     {
                         #region positionInfo
                         string file_prefix = "Pos" + posInfo.id.ToString();
-                        modelPath = baseDirectory + product.id.ToString() + "\\" + file_prefix + "/";
+                        modelPath = baseDirectory + product.id.ToString() + "/" + file_prefix + "/";
                         if (!Directory.Exists(modelPath))
                             continue;
                         dic = new DirectoryInfo(modelPath);
@@ -924,14 +924,14 @@ namespace Sense.Algorithm.Chip
             int modelId = instance.CfgInfo.setProductID;
             fileLastTime.Clear();
             ProductInfo product = instance.CfgInfo.GetProduct(modelId);
-            string modelPath = baseDirectory + "\\" + modelId.ToString() + "\\";
+            string modelPath = baseDirectory + "/" + modelId.ToString() + "/";
             string filePath = modelPath + "product.xml";
             FileInfo file_otherData = new FileInfo(filePath);
             fileLastTime.Add(filePath, file_otherData.LastWriteTime);
             foreach (PositionInfo posInfo in product.Positions)
             {
                 string file_prefix = "Pos" + posInfo.id.ToString();
-                modelPath = baseDirectory + product.id.ToString() + "\\" + file_prefix + "\\";
+                modelPath = baseDirectory + product.id.ToString() + "/" + file_prefix + "/";
                 if (!Directory.Exists(modelPath))
                     continue;
                 var dic = new DirectoryInfo(modelPath);
@@ -1041,7 +1041,7 @@ namespace Sense.Algorithm.Chip
                         if (item1 != null)
                         {
                             #region ProductInfo
-                            string modelPath = baseDirectory + product.id.ToString() + "\\";
+                            string modelPath = baseDirectory + product.id.ToString() + "/";
                             if (!Directory.Exists(modelPath))
                                 continue;
                             var dic = new DirectoryInfo(modelPath);
@@ -1057,7 +1057,7 @@ namespace Sense.Algorithm.Chip
                             {
                                 #region positionInfo
                                 string file_prefix = "Pos" + posInfo.id.ToString();
-                                modelPath = baseDirectory + product.id.ToString() + "\\" + file_prefix + "/";
+                                modelPath = baseDirectory + product.id.ToString() + "/" + file_prefix + "/";
                                 if (!Directory.Exists(modelPath))
                                     continue;
                                 dic = new DirectoryInfo(modelPath);
