@@ -203,7 +203,7 @@ namespace Sense.Algorithm.Chip
             if (destinationType == typeof(string) && value is DarkSplitInfo)
             {
                 DarkSplitInfo dsp = (DarkSplitInfo)value;
-                return "启用:" + dsp.enabled.ToString() + ",检测通道:" + dsp.imgchannel.ToString() + ",缺陷类型:" + dsp.defectID.ToString() + ",缺陷名称:" + dsp.defectClass + ",模板序号:" + dsp.modelChannel.ToString() + ",对比度:" + dsp.contrast.ToString() + ",是否连接:" + dsp.isconnect.ToString() + ",灰度下限:" + dsp.thredown.ToString() + "灰度上限:" + dsp.threup.ToString() + "平均灰度:" + dsp.threfun.ToString() + ",参考灰度区域序号:" + dsp.threfunid.ToString() + ",最小面积:" + dsp.area.ToString() + ",断开:" + dsp.splitOpen.ToString() + ",最小断开距离X向:" + dsp.splitLenX.ToString() + ",最小断开距离Y向:" + dsp.splitLenY.ToString() + ",单条断开数:" + dsp.splitCount.ToString() + ",总断开条数:" + dsp.splitNum.ToString() + ",闭合:" + dsp.needClose.ToString();
+                return "启用:" + dsp.enabled.ToString() + ",检测通道:" + dsp.imgchannel.ToString() + ",缺陷类型:" + dsp.defectID.ToString() + ",缺陷名称:" + dsp.defectClass + ",模板序号:" + dsp.modelChannel.ToString() + ",对比度:" + dsp.contrast.ToString() + ",是否连接:" + dsp.isconnect.ToString() + ",灰度下限:" + dsp.thredown.ToString() + ",灰度上限:" + dsp.threup.ToString() + ",平均灰度:" + dsp.threfun.ToString() + ",参考灰度区域序号:" + dsp.threfunid.ToString() + ",最小面积:" + dsp.area.ToString() + ",断开:" + dsp.splitOpen.ToString() + ",最小断开距离X向:" + dsp.splitLenX.ToString() + ",最小断开距离Y向:" + dsp.splitLenY.ToString() + ",单条断开数:" + dsp.splitCount.ToString() + ",总断开条数:" + dsp.splitNum.ToString() + ",闭合:" + dsp.needClose.ToString();
             }
             return base.ConvertTo(context, culture, value, destinationType);
         }
@@ -279,6 +279,7 @@ namespace Sense.Algorithm.Chip
                     string v17 = s.Substring(idx1 + 1, idx2 - idx1 - 1);
                     idx1 = s.IndexOf(':', idx2 + 1);
                     idx2 = s.IndexOf(',', idx2 + 1);
+                    if (idx2 == -1) idx2 = s.Length;
                     string v18 = s.Substring(idx1 + 1, idx2 - idx1 - 1);
 
                     DarkSplitInfo obj = new DarkSplitInfo();
@@ -297,8 +298,8 @@ namespace Sense.Algorithm.Chip
                     obj.area = double.Parse(v12);
 
                     obj.splitOpen = double.Parse(v13);
-                    obj.splitLenX = int.Parse(v14);
-                    obj.splitLenY = int.Parse(v15);
+                    obj.splitLenX = double.Parse(v14);
+                    obj.splitLenY = double.Parse(v15);
                     obj.splitCount = int.Parse(v16);
                     obj.splitNum = int.Parse(v17);
                     obj.needClose = bool.Parse(v18);
@@ -474,22 +475,20 @@ namespace Sense.Algorithm.Chip
                     string v8 = s.Substring(idx1 + 1, idx2 - idx1 - 1);
                     idx1 = s.IndexOf(':', idx2 + 1);
                     idx2 = s.IndexOf(',', idx2 + 1);
+                    if (idx2 == -1) idx2 = s.Length;
                     string v9 = s.Substring(idx1 + 1, idx2 - idx1 - 1);
-                    idx1 = s.IndexOf(':', idx2 + 1);
-                    idx2 = s.IndexOf(',', idx2 + 1);
-                    string v10 = s.Substring(idx1 + 1, idx2 - idx1 - 1);
 
                     
                     AverageInfo obj = new AverageInfo();
                     obj.enabled = bool.Parse(v1);
                     obj.imgchannel = int.Parse(v2);
-                    obj.lowthreshold = int.Parse(v4);
-                    obj.highthreshold = int.Parse(v5);
-                    obj.area = int.Parse(v6);
-                    obj.areasmall = int.Parse(v7);
-                    obj.numsmall = int.Parse(v8);
-                    obj.eroheight = int.Parse(v10);
-                    obj.erowidth = int.Parse(v9);
+                    obj.lowthreshold = int.Parse(v3);
+                    obj.highthreshold = int.Parse(v4);
+                    obj.area = int.Parse(v5);
+                    obj.areasmall = int.Parse(v6);
+                    obj.numsmall = int.Parse(v7);
+                    obj.eroheight = int.Parse(v9);
+                    obj.erowidth = int.Parse(v8);
                     return obj;
                 }
             }
@@ -641,11 +640,12 @@ namespace Sense.Algorithm.Chip
                     string v5 = s.Substring(idx1 + 1, idx2 - idx1 - 1);
                     idx1 = s.IndexOf(':', idx2 + 1);
                     idx2 = s.IndexOf(',', idx2 + 1);
+                    if (idx2 == -1) idx2 = s.Length;
                     string v6 = s.Substring(idx1 + 1, idx2 - idx1 - 1);
 
                     MatchInfo dsp = new MatchInfo();
                     dsp.angleStart = double.Parse(v1);
-                    dsp.angleEnd = int.Parse(v2);
+                    dsp.angleEnd = double.Parse(v2);
                     dsp.minScore = double.Parse(v3);
                     dsp.overLap = double.Parse(v4);
                     dsp.numLevels = double.Parse(v5);
@@ -799,6 +799,7 @@ namespace Sense.Algorithm.Chip
                     string v4 = s.Substring(idx1 + 1, idx2 - idx1 - 1);
                     idx1 = s.IndexOf(':', idx2 + 1);
                     idx2 = s.IndexOf(',', idx2 + 1);
+                    if (idx2 == -1) idx2 = s.Length;
                     string v5 = s.Substring(idx1 + 1, idx2 - idx1 - 1);
 
                     SizeInfo dsp = new SizeInfo();

@@ -35,13 +35,13 @@ namespace Sense.Algorithm.Chip
                 // 可以根据自己需求拼接该类型的字符串形式
                 return "序号:" + ot.id.ToString() + ",启用:" + ot.enabled.ToString() + ",区域序号:" + ot.regionid.ToString() + ",缺陷类型:" +
                     ot.defectID.ToString() + ",缺陷名称:" + ot.defectClass + ",模板序号:" + ot.modelChannel.ToString() + ",缺陷对比:" + ot.contrast.ToString() +
-                    ",灰度下限:" + ot.thresholddown.ToString() + ",静态阈值:" + ot.threshold.ToString() + ",灰度下限:" +
+                    ",静态阈值:" + ot.threshold.ToString() + ",灰度下限:" +
                     ot.thresholddown.ToString() + ",灰度上限:" + ot.thresholdup.ToString() + ",线性灰度下限启用:" + ot.thredown1enabled.ToString() +
                     ",线性灰度下限:" + ot.thresholddown1.ToString() + ",线性灰度上限启用:" + ot.threup1enabled.ToString() + ",线性灰度上限:" + ot.thresholdup1.ToString() +
                     ",宽度:" + ot.width.ToString() + ",高度:" + ot.height.ToString() + ",面积:" + ot.area.ToString() + ",面积上限:" + ot.areaUp.ToString() +
                     ",比例最小面积:" + ot.areaScalearea.ToString() + ",面积比例:" + ot.areaScale.ToString() + ",比例区域:" +
                     ot.baseRegion.ToString() + ",累加最小面积:" + ot.areaAddarea.ToString() + ",面积累加:" + ot.areaAdd.ToString() +
-                    ",数量最小面积:" + ot.num1area.ToString() + ",个数:" + ot.num1.ToString() + ",缩进:" + ot.erovalue1.ToString() + "通道1逻辑:" + ot.logicType1.ToString() + ",通道1差异:" + ot.logicvalue1.ToString() +
+                    ",数量最小面积:" + ot.num1area.ToString() + ",个数:" + ot.num1.ToString() + ",缩进:" + ot.erovalue1.ToString() + ",通道1逻辑:" + ot.logicType1.ToString() + ",通道1差异:" + ot.logicvalue1.ToString() +
                     ",通道2逻辑:" + ot.logicType2.ToString() + ",通道2差异:" + ot.logicvalue2.ToString() + ",通道3逻辑:" +
                     ot.logicType3.ToString() + ",通道3差异:" + ot.logicvalue3.ToString() + ",通道4逻辑:" + ot.logicType4.ToString() + ",通道4差异:" + ot.logicvalue4.ToString() +
                     ",开启动态:" + ot.funenable.ToString() +
@@ -51,13 +51,13 @@ namespace Sense.Algorithm.Chip
                     ",比例最小面积:" + ot.areafunScalearea.ToString() + ",面积比例:" + ot.areafunScale.ToString() +
                     ",累加最小面积:" + ot.areafunAddarea.ToString() + ",面积累加:" + ot.areafunAdd.ToString() + ",个数最小面积:" +
                     ot.num2area.ToString() + ",个数:" + ot.num2.ToString() + ",缩进:" + ot.erovalue2.ToString() + ",连接:" +
-                    ot.closevalue.ToString() + ",断开:" + ot.openvalue.ToString() + ",判断条件;" + ot.Condition.ToString() +
+                    ot.closevalue.ToString() + ",断开:" + ot.openvalue.ToString() + ",判断条件:" + ot.Condition.ToString() +
                     ",圆满度启用:" + ot.RoundnessEnable.ToString() + ",圆满度下限:" + ot.RoundnessDown.ToString() + ",圆满度上限:" + ot.RoundnessUp.ToString() +
                     ",紧密度启用:" + ot.CompactnessEnable.ToString() + ",紧密度下限:" + ot.CompactnessDown.ToString() + ",紧密度上限:" + ot.CompactnessUp.ToString() +
                     ",空洞数启用:" + ot.HolenumEnable.ToString() + ",空洞数下限:" + ot.HolenumDown.ToString() + ",空洞数上限:" + ot.HolenumUp.ToString() +
-                    ",空洞面积启用:" + ot.HoleAreaEnable.ToString() + ",空洞面积下限:" + ot.HoleAreaDown.ToString() + ",空洞面积上限" + ot.HoleAreaUp.ToString() +
-                    ",圆度启用:" + ot.CircularityEnable.ToString() + ",圆度下限:" + ot.CircularityDown.ToString() + ",圆度上限" + ot.CircularityUp.ToString() +
-                    ",凸度启用:" + ot.ConvextyEnable.ToString() + ",凸度下限:" + ot.ConvextyDown.ToString() + ",凸度上限" + ot.ConvextyUp.ToString() +
+                    ",空洞面积启用:" + ot.HoleAreaEnable.ToString() + ",空洞面积下限:" + ot.HoleAreaDown.ToString() + ",空洞面积上限:" + ot.HoleAreaUp.ToString() +
+                    ",圆度启用:" + ot.CircularityEnable.ToString() + ",圆度下限:" + ot.CircularityDown.ToString() + ",圆度上限:" + ot.CircularityUp.ToString() +
+                    ",凸度启用:" + ot.ConvextyEnable.ToString() + ",凸度下限:" + ot.ConvextyDown.ToString() + ",凸度上限:" + ot.ConvextyUp.ToString() +
                     ",矩形度启用:" + ot.RectangularityEnable.ToString() + ",矩形度下限:" + ot.RectangularityDown.ToString() + ",矩形度上限:" + ot.RectangularityUp.ToString() +
                     ",矩形长度启用:" + ot.Rect2_len1Enable.ToString() + ",矩形长度下限:" + ot.Rect2_len1Down.ToString() + ",矩形长度上限:" + ot.Rect2_len1Up.ToString() +
                     ",矩形宽度启用:" + ot.Rect2_len2Enable.ToString() + ",矩形宽度下限:" + ot.Rect2_len2Down.ToString() + ",矩形宽度上限:" + ot.Rect2_len2Up.ToString() +
@@ -342,6 +342,7 @@ namespace Sense.Algorithm.Chip
                         string part86 = s.Substring(index1 + 1, index2 - index1 - 1);
                         index1 = s.IndexOf(':', index2 + 1);
                         index2 = s.IndexOf(',', index2 + 1);
+                        if (index2 == -1) index2 = s.Length;
                         string part87 = s.Substring(index1 + 1, index2 - index1 - 1);
                         // 返回该类型的对象
                         return new DefectInfo()

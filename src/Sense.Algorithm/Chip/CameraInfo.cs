@@ -110,7 +110,7 @@ namespace Sense.Algorithm.Chip
                 try
                 {
                     string P = (string)value;
-                    int F = P.IndexOf(':');
+                    int F = P.IndexOfAny(new[] { ':', '：' });
                     int L = P.IndexOf(",");
                     if (F != -1 && L != -1)
                     {
@@ -159,6 +159,7 @@ namespace Sense.Algorithm.Chip
 
                         F = P.IndexOf(':', L + 1);
                         L = P.IndexOf(',', L + 1);
+                        if (L == -1) L = P.Length;
                         string P11 = P.Substring(F + 1, L - F - 1);
 
                         CameraInfo info = new CameraInfo();
@@ -287,7 +288,7 @@ namespace Sense.Algorithm.Chip
             if (destinationType == typeof(string) && value is BinaryInfo)
             {
                 BinaryInfo info = (BinaryInfo)value;
-                return "启用:" + info.enabled.ToString() + ",检测通道:" + info.imgchannel.ToString() + ",缺陷类型:" + info.defectID.ToString() + ",缺陷名称:" + info.defectClass + ",模板序号:" + info.modelChannel.ToString() + ",缺陷对比:" + info.contrast.ToString() + ",阈值:" + info.usethreshold.ToString() + ",面积:" + info.area.ToString() + "断开值:" + info.openValue.ToString() + ",空洞个数:" + info.holenum.ToString();
+                return "启用:" + info.enabled.ToString() + ",检测通道:" + info.imgchannel.ToString() + ",缺陷类型:" + info.defectID.ToString() + ",缺陷名称:" + info.defectClass + ",模板序号:" + info.modelChannel.ToString() + ",缺陷对比:" + info.contrast.ToString() + ",阈值:" + info.usethreshold.ToString() + ",面积:" + info.area.ToString() + ",断开值:" + info.openValue.ToString() + ",空洞个数:" + info.holenum.ToString();
 
             }
             return base.ConvertTo(context, culture, value, destinationType);
@@ -330,6 +331,7 @@ namespace Sense.Algorithm.Chip
                     string txt9 = txt.Substring(F + 1, L - F - 1);
                     F = txt.IndexOf(':', L + 1);
                     L = txt.IndexOf(',', L + 1);
+                    if (L == -1) L = txt.Length;
                     string txt10 = txt.Substring(F + 1, L - F - 1);
 
 
@@ -342,6 +344,7 @@ namespace Sense.Algorithm.Chip
                     info.defectClass = txt4;
 
                     info.modelChannel = Int32.Parse(txt5);
+                    info.contrast = (DefectContrast)Enum.Parse(typeof(DefectContrast), txt6);
 
                     info.usethreshold = Int32.Parse(txt7);
                     info.area = Int32.Parse(txt8);

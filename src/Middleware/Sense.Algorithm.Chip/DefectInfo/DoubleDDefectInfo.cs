@@ -84,7 +84,7 @@ namespace Sense.Algorithm.Chip
                 DoubleDDefectInfo info = (DoubleDDefectInfo)value;
                 return "启用:" + info.enabled.ToString() + ",检测通道:" + info.imgchannel.ToString()
                     + ",缺陷类型:" + info.defectID.ToString() + ",缺陷名称:" + info.defectClass + ",模板序号:" + info.modelChannel.ToString() + ",缺陷对比:" + info.contrast.ToString()
-                    + ",是否连接:" + info.isconnect.ToString() + ",灰度下限:" + info.thredown.ToString() + "灰度上限:" + info.threup.ToString()
+                    + ",是否连接:" + info.isconnect.ToString() + ",灰度下限:" + info.thredown.ToString() + ",灰度上限:" + info.threup.ToString()
                     + ",最小面积:" + info.area.ToString() + ",最小连接长度:" + info.connrate.ToString() + ",最小凸出高度:" + info.convexvalue.ToString()
                   ;
             }
@@ -133,6 +133,7 @@ namespace Sense.Algorithm.Chip
                     string connrate = sstr.Substring(index + 1, comIndex - index - 1);
                     index = sstr.IndexOf(':', comIndex + 1);
                     comIndex = sstr.IndexOf(',', comIndex + 1);
+                    if (comIndex == -1) comIndex = sstr.Length;
                     string convexvalue = sstr.Substring(index + 1, comIndex - index - 1);
                     DoubleDDefectInfo doubleDDefect = new DoubleDDefectInfo();
                     doubleDDefect.enabled = bool.Parse(enable);
@@ -140,12 +141,13 @@ namespace Sense.Algorithm.Chip
                     doubleDDefect.defectID = int.Parse(defectID);
                     doubleDDefect.defectClass = defectClass;
                     doubleDDefect.modelChannel = int.Parse(modelChannel);
+                    doubleDDefect.contrast = (DefectContrast)Enum.Parse(typeof(DefectContrast), contrast);
                     doubleDDefect.isconnect = bool.Parse(isconnect);
                     doubleDDefect.thredown = int.Parse(thresholdDown);
                     doubleDDefect.threup = int.Parse(thresholdUp);
                     doubleDDefect.area = double.Parse(area);
-                    doubleDDefect.connrate = int.Parse(connrate);
-                    doubleDDefect.convexvalue = int.Parse(convexvalue);
+                    doubleDDefect.connrate = double.Parse(connrate);
+                    doubleDDefect.convexvalue = double.Parse(convexvalue);
                     return doubleDDefect;
                 }
             }

@@ -27,8 +27,8 @@ namespace Sense.Algorithm.Chip
                 PVCanLiuInfo info = (PVCanLiuInfo)value;
                 return "启用:" + info.enabled.ToString() + ",检测通道:" + info.imgchannel.ToString() + ",缺陷类型:" + info.defectID.ToString()
                     + ",缺陷名称:" + info.defectClass + ",模板序号:" + info.modelChannel.ToString() + ",缺陷对比:" + info.contrast.ToString() + ",灰度下限:" + info.thresholdDown.ToString() + ",灰度上限:" + info.thresholdUp.ToString()
-                    + "平滑值:" + info.openValue.ToString() + ",针痕下限:" + info.zhenthreDown.ToString() + ",针痕上限:" + info.zhenthreUp.ToString() + ",针扩张:" + info.zhenDila.ToString()
-                    + ",,面积:" + info.area.ToString() + ",断开:" + info.openValue1.ToString() + ",连接:" + info.closeValue1.ToString()
+                    + ",平滑值:" + info.openValue.ToString() + ",针痕下限:" + info.zhenthreDown.ToString() + ",针痕上限:" + info.zhenthreUp.ToString() + ",针扩张:" + info.zhenDila.ToString()
+                    + ",面积:" + info.area.ToString() + ",断开:" + info.openValue1.ToString() + ",连接:" + info.closeValue1.ToString()
                     + ",收缩:" + info.eroValue.ToString()+",空洞个数:"+info.holenum.ToString();
             }
             return base.ConvertTo(context, culture, value, destinationType);
@@ -91,6 +91,7 @@ namespace Sense.Algorithm.Chip
                     string eroValue = sstr.Substring(index + 1, comIndex - index - 1);
                     index = sstr.IndexOf(':', comIndex + 1);
                     comIndex = sstr.IndexOf(',', comIndex + 1);
+                    if (comIndex == -1) comIndex = sstr.Length;
                     string holenum = sstr.Substring(index + 1, comIndex - index - 1);
                     PVCanLiuInfo pVCanLiu = new PVCanLiuInfo();
                     pVCanLiu.enabled = bool.Parse(enable);
@@ -98,12 +99,13 @@ namespace Sense.Algorithm.Chip
                     pVCanLiu.defectID = int.Parse(defectID);
                     pVCanLiu.defectClass = defectClass;
                     pVCanLiu.modelChannel = int.Parse(modelChannel);
+                    pVCanLiu.contrast = (DefectContrast)Enum.Parse(typeof(DefectContrast), contrast);
                     pVCanLiu.thresholdDown = int.Parse(thresholdDown);
                     pVCanLiu.thresholdUp = int.Parse(thresholdUp);
                     pVCanLiu.openValue = double.Parse(openValue);
                     pVCanLiu.zhenthreDown = int.Parse(zhenthreDown);
                     pVCanLiu.zhenthreUp = int.Parse(zhenthreUp);
-                    pVCanLiu.zhenDila = int.Parse(zhenDila);
+                    pVCanLiu.zhenDila = double.Parse(zhenDila);
                     pVCanLiu.area = int.Parse(area);
                     pVCanLiu.openValue1 = double.Parse(openValue1);
                     pVCanLiu.closeValue1 = double.Parse(closeValue1);

@@ -71,7 +71,7 @@ namespace Sense.Algorithm.Chip
                 StraddleDefectInfo info = (StraddleDefectInfo)value;
                 return "启用:" + info.enabled.ToString() + ",检测通道:" + info.imgchannel.ToString() 
                     +",缺陷类型:" + info.defectID.ToString() + ",缺陷名称:" + info.defectClass + ",模板序号:" + info.modelChannel.ToString() + ",缺陷对比:" + info.contrast.ToString()+ ",扩张值:" +info.dilavalue.ToString()
-             + ",灰度下限:" + info.thredown.ToString() + "灰度上限:" + info.threup.ToString()
+             + ",灰度下限:" + info.thredown.ToString() + ",灰度上限:" + info.threup.ToString()
              + ",最小面积:" + info.area.ToString()  + ",最小距离:" + info.dismin.ToString() + ",最大距离:" + info.dismax.ToString()
           ;
             }
@@ -120,6 +120,7 @@ namespace Sense.Algorithm.Chip
                     string dismin = sstr.Substring(index + 1, comIndex - index - 1);
                     index = sstr.IndexOf(':', comIndex + 1);
                     comIndex = sstr.IndexOf(',', comIndex + 1);
+                    if (comIndex == -1) comIndex = sstr.Length;
                     string dismax = sstr.Substring(index + 1, comIndex - index - 1);
                     StraddleDefectInfo straddle = new StraddleDefectInfo();
                     straddle.enabled = bool.Parse(enable);
@@ -127,11 +128,13 @@ namespace Sense.Algorithm.Chip
                     straddle.defectID = int.Parse(defectID);
                     straddle.defectClass = defectClass;
                     straddle.modelChannel = int.Parse(modelChannel);
+                    straddle.contrast = (DefectContrast)Enum.Parse(typeof(DefectContrast), contrast);
+                    straddle.dilavalue = double.Parse(dilavalue);
                     straddle.thredown = int.Parse(thresholdDown);
                     straddle.threup = int.Parse(thresholdUp);
                     straddle.area = double.Parse(area);
-                    straddle.dismin = int.Parse(dismin);
-                    straddle.dismax = int.Parse(dismax);
+                    straddle.dismin = double.Parse(dismin);
+                    straddle.dismax = double.Parse(dismax);
                     return straddle;
                    
                 }
