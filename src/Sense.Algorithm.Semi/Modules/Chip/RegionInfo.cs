@@ -95,6 +95,7 @@ namespace Sense.Algorithm.Chip
             PropertyDescriptorCollection all = TypeDescriptor.GetProperties(obj);
             Attribute attr = all[propertyName].Attributes[attrType];
             System.Reflection.FieldInfo property = attrType.GetField(attrField, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+            property ??= attrType.GetField("<" + char.ToUpper(attrField[0]) + attrField.Substring(1) + ">k__BackingField", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic); //.NET Core 中为自动属性的后备字段
             if (property != null)  //只有找到指定属性时才提交所指定属性的写入
                 property.SetValue(attr, value);
         }

@@ -56,6 +56,7 @@ namespace Sense.Algorithm.Chip
             Attribute attr = pdc[propertyName].Attributes[attrType];
             //获得特性中当前字段的信息
             FieldInfo fd = attrType.GetField(attrField, BindingFlags.NonPublic | BindingFlags.Instance);
+            fd ??= attrType.GetField("<" + char.ToUpper(attrField[0]) + attrField.Substring(1) + ">k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance); //.NET Core 中为自动属性的后备字段
             //更改特性中字段的值
             fd.SetValue(attr, value);
         }
