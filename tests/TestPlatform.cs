@@ -1,6 +1,5 @@
 using Sense.Algorithm.Chip;
 using Sense.Client.Proto;
-using System.Xml.Serialization;
 
 namespace Sense.Algorithm.Chip.Tests;
 
@@ -46,8 +45,7 @@ sealed class TestPlatform
     public void Save()
     {
         Directory.CreateDirectory(Dir);
-        using var fs = File.Create(Path.Combine(Dir, "platform.xml"));
-        new XmlSerializer(typeof(PlatformData)).Serialize(fs, Data);
+        APSerializer.XmlSerialize(Data, Path.Combine(Dir, "platform.xml"));
     }
 
     public static string Blob(params string[] path) => Path.Combine(new[] { Dir, "blobs" }.Concat(path).ToArray());

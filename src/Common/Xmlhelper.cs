@@ -1,6 +1,3 @@
-using System.IO;
-using System.Xml.Serialization;
-
 namespace Sense.Algorithm.Chip
 {
     public static class Xmlhelper
@@ -8,10 +5,7 @@ namespace Sense.Algorithm.Chip
         //读取XML设置文件
         public static T ReadSettings<T>(string path)
         {
-            using (StreamReader sr = new StreamReader(path))
-            {
-                return (T)new XmlSerializer(typeof(T)).Deserialize(sr);
-            }
+            return APSerializer.XmlDeserialize<T>(path);
         }
     }
 }
