@@ -12,7 +12,7 @@ public class ConverterTests
         typeof(DefectInfo), typeof(FingerDuoJin), typeof(SplitInfo), typeof(CBHuanInfo), typeof(CBZhuTiaoInfo),
         typeof(MesaLostInfo), typeof(AnnualInfo), typeof(BinaryInfo), typeof(PVCanLiuInfo), typeof(StraddleDefectInfo),
         typeof(DoubleDDefectInfo), typeof(DarkSplitInfo), typeof(AverageInfo), typeof(MatchInfo), typeof(SizeInfo),
-        typeof(CameraInfo), typeof(LocOffsetInfo), typeof(MeasureInfo), typeof(LanInfo), typeof(RegionInfo),
+        typeof(CameraInfo), typeof(LocOffsetInfo), typeof(MeasureInfo), typeof(LanInfo), typeof(RegionInfo), typeof(ScratchesInfo),
     };
 
     static TypeConverter ConverterOf(Type t) => t == typeof(RegionInfo) ? new RegionInfoConverter() : TypeDescriptor.GetConverter(t);

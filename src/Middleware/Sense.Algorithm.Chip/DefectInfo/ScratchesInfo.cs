@@ -111,12 +111,19 @@ namespace Sense.Algorithm.Chip
                     string modelChannel = sstr.Substring(index + 1, comIndex - index - 1);
                     index = sstr.IndexOf(':', comIndex + 1);
                     comIndex = sstr.IndexOf(',', comIndex + 1);
+                    string whRatio = sstr.Substring(index + 1, comIndex - index - 1);
+                    index = sstr.IndexOf(':', comIndex + 1);
+                    comIndex = sstr.IndexOf(',', comIndex + 1);
+                    if (comIndex == -1) comIndex = sstr.Length;
+                    string minlength = sstr.Substring(index + 1, comIndex - index - 1);
                     ScratchesInfo scratches = new ScratchesInfo();
                     scratches.enabled = bool.Parse(enable);
                     scratches.imgchannel = int.Parse(imgchannel);
                     scratches.defectID = int.Parse(defectID);
                     scratches.defectClass = defectClass;
                     scratches.modelChannel = int.Parse(modelChannel);
+                    scratches.whRatio = double.Parse(whRatio);
+                    scratches.minlength = double.Parse(minlength);
                     return scratches;
                 }
             }
