@@ -58,11 +58,10 @@ namespace Sense.Socket.AOIClient
             }
             lock (client.sync)
             {
+                PlatformData data;
                 using (StreamReader sr = new StreamReader(Path.Combine(client.platformPath, "platform.xml")))
-                {
-                    PlatformData data = (PlatformData)new XmlSerializer(typeof(PlatformData)).Deserialize(sr);
-                    rsp.Datas = query(data).ToList();
-                }
+                    data = (PlatformData)new XmlSerializer(typeof(PlatformData)).Deserialize(sr);
+                rsp.Datas = query(data).ToList();
             }
             rsp.IsSuccess = true;
             return rsp;
@@ -104,6 +103,20 @@ namespace Sense.Socket.AOIClient
             return Request(client, d => File.Exists(file)
                 ? new[] { new BlobConfigurationBuf { Name = name, Content = ByteString.CopyFrom(File.ReadAllBytes(file)) } }
                 : new BlobConfigurationBuf[0]);
+        }
+
+        //按对象值、第二对象值和名称更新已有配置项的值，写回 platform.xml
+        public static ResponseData UpdateConfigurations(PlatformSocketClient client, List<ConfigurationBuf> datas)
+        {
+            return Request(client, d =>
+            {
+                foreach (ConfigurationBuf buf in datas)
+                    foreach (ConfigurationBuf c in d.Configurations.Where(c => c.ObjValue == buf.ObjValue && c.ObjValue2 == buf.ObjValue2 && c.ParamName == buf.ParamName))
+                        c.ParamValue = buf.ParamValue;
+                using (StreamWriter sw = new StreamWriter(Path.Combine(client.platformPath, "platform.xml")))
+                    new XmlSerializer(typeof(PlatformData)).Serialize(sw, d);
+                return new ConfigurationBuf[0];
+            });
         }
 
         public static ResponseData AddOrUpdateBlobConfig(PlatformSocketClient client, string name, string extension, string materialId, string type, byte[] content, string prefix)

@@ -52,12 +52,13 @@ public class AppCfgTests
     [Fact]
     public void SaveCfgWritesLocallyAndUploadsOnlyOnCommit()
     {
-        General(1).Material("M1", 1, TestPlatform.Product(new DefectClass("黑点|3"))).Save();
+        General(1).Material("M1", 1, TestPlatform.Product(new DefectClass("黑点|3"))).Config("M1", "Pos1", "image_channels", "3").Save();
         AppCfg.Instance.ReadCfg(out _);
         AppCfg.Instance.InitFileTime();
         ProductInfo product = AppCfg.Cfg.products[0];
         product.name = "改名";
         product.GetDefectByID(3).DefectName = "脏污";
+        product.Positions[0].ChannelCount = 4;
         Directory.CreateDirectory("1/Pos1");
         File.WriteAllText("1/Pos1/a.shm", "shm");
 
@@ -69,6 +70,8 @@ public class AppCfgTests
         Assert.True(AppCfg.Instance.SaveCfg(true));
         Assert.Equal("改名", NameOf(TestPlatform.Blob("M1", "product.xml")));
         Assert.Equal("shm", File.ReadAllText(TestPlatform.Blob("M1", "Pos1", "a.shm")));
+        Assert.True(AppCfg.Instance.ReadCfg(out _));
+        Assert.Equal(4, AppCfg.Cfg.products[0].Positions[0].ChannelCount);
     }
 
     [Fact]

@@ -1032,6 +1032,7 @@ namespace Sense.Algorithm.Chip
                                 md = datas.FirstOrDefault(t => t.ParamName == "dist_two_leds_h");
                                 if (md != null)
                                     md.ParamValue = posInfo.DistanceY.ToString();
+                                PlatformSocketHandler.UpdateConfigurations(PlatformSocketClient.Instance, datas);
                             }
                         }
 
