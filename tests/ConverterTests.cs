@@ -56,6 +56,34 @@ public class ConverterTests
         Assert.Empty(wrong);
     }
 
+    //属性表能把文本转回的参数块(CanConvertFrom(string))
+    public static IEnumerable<object[]> GridEditableBlocks => Enumerable.Where<object[]>(ParsingBlocks, row => ConverterOf((Type)row[0]).CanConvertFrom(typeof(string)));
+
+    sealed class Holder { public object Block { get; set; } }
+
+    //属性表编辑 Holder.Block 的摘要文本时交给转换器的上下文
+    sealed class GridContext(Holder holder) : ITypeDescriptorContext
+    {
+        public object Instance => holder;
+        public PropertyDescriptor PropertyDescriptor => TypeDescriptor.GetProperties(holder)["Block"];
+        public IContainer Container => null;
+        public object GetService(Type serviceType) => null;
+        public bool OnComponentChanging() => true;
+        public void OnComponentChanged() { }
+    }
+
+    [Theory]
+    [MemberData(nameof(GridEditableBlocks))]
+    public void EditedSummaryKeepsWhatTheSummaryDoesNotList(Type t)
+    {
+        TypeConverter conv = ConverterOf(t);
+        Holder holder = new() { Block = Filled(t) };
+
+        object back = conv.ConvertFrom(new GridContext(holder), null, conv.ConvertToString(holder.Block));
+
+        Assert.Empty(t.GetProperties().Where(p => p.CanWrite && !Equals(p.GetValue(holder.Block), p.GetValue(back))).Select(p => p.Name));
+    }
+
     [Fact]
     public void PartialSummarySetsListedFieldsAndLeavesTheRestAtDefaults()
     {

@@ -282,7 +282,7 @@ namespace Sense.Algorithm.Chip
                     if (idx2 == -1) idx2 = s.Length;
                     string v18 = s.Substring(idx1 + 1, idx2 - idx1 - 1);
 
-                    DarkSplitInfo obj = new DarkSplitInfo();
+                    DarkSplitInfo obj = ConverterHelper.CopyOfCurrent<DarkSplitInfo>(context);
                     obj.enabled = bool.Parse(v1);
                     obj.imgchannel = int.Parse(v2);
                     obj.defectID = int.Parse(v3);
@@ -643,7 +643,7 @@ namespace Sense.Algorithm.Chip
                     if (idx2 == -1) idx2 = s.Length;
                     string v6 = s.Substring(idx1 + 1, idx2 - idx1 - 1);
 
-                    MatchInfo dsp = new MatchInfo();
+                    MatchInfo dsp = ConverterHelper.CopyOfCurrent<MatchInfo>(context);
                     dsp.angleStart = double.Parse(v1);
                     dsp.angleEnd = double.Parse(v2);
                     dsp.minScore = double.Parse(v3);
@@ -802,7 +802,7 @@ namespace Sense.Algorithm.Chip
                     if (idx2 == -1) idx2 = s.Length;
                     string v5 = s.Substring(idx1 + 1, idx2 - idx1 - 1);
 
-                    SizeInfo dsp = new SizeInfo();
+                    SizeInfo dsp = ConverterHelper.CopyOfCurrent<SizeInfo>(context);
                     dsp.enabled = bool.Parse(v1);
                     dsp.imgchannel = int.Parse(v2);
                     dsp.sizeMin = double.Parse(v3);

@@ -246,7 +246,7 @@ namespace Sense.Algorithm.Chip
                         n1 = str.IndexOfAny(new[] { ':', '：' }, n2 + 1);
                         string port = str.Substring(n1 + 1);
 
-                        LanInfo lan = new LanInfo();
+                        LanInfo lan = ConverterHelper.CopyOfCurrent<LanInfo>(context);
 
                         lan.ip = ip;
                         lan.port = int.Parse(port);

@@ -136,7 +136,7 @@ namespace Sense.Algorithm.Chip
                         if (iComma == -1) iComma = strValue.Length;
                         string dilaHeight = strValue.Substring(iColon + 1, iComma - iColon - 1);
 
-                        SplitInfo info = new SplitInfo();
+                        SplitInfo info = ConverterHelper.CopyOfCurrent<SplitInfo>(context);
                         info.enabled = bool.Parse(enabled);
                         info.splitCount = int.Parse(splitCount);
                         info.defectID = int.Parse(defectid);

@@ -135,7 +135,7 @@ namespace Sense.Algorithm.Chip
                     comIndex = sstr.IndexOf(',', comIndex + 1);
                     if (comIndex == -1) comIndex = sstr.Length;
                     string convexvalue = sstr.Substring(index + 1, comIndex - index - 1);
-                    DoubleDDefectInfo doubleDDefect = new DoubleDDefectInfo();
+                    DoubleDDefectInfo doubleDDefect = ConverterHelper.CopyOfCurrent<DoubleDDefectInfo>(context);
                     doubleDDefect.enabled = bool.Parse(enable);
                     doubleDDefect.imgchannel = int.Parse(imgchannel);
                     doubleDDefect.defectID = int.Parse(defectID);

@@ -116,7 +116,7 @@ namespace Sense.Algorithm.Chip
                     comIndex = sstr.IndexOf(',', comIndex + 1);
                     if (comIndex == -1) comIndex = sstr.Length;
                     string minlength = sstr.Substring(index + 1, comIndex - index - 1);
-                    ScratchesInfo scratches = new ScratchesInfo();
+                    ScratchesInfo scratches = ConverterHelper.CopyOfCurrent<ScratchesInfo>(context);
                     scratches.enabled = bool.Parse(enable);
                     scratches.imgchannel = int.Parse(imgchannel);
                     scratches.defectID = int.Parse(defectID);

@@ -327,28 +327,27 @@ namespace Sense.Algorithm.Chip
 
                     if (colon != -1 && comma != -1)
                     {
-                        return new RegionInfo()
-                        {
-                            id = int.Parse(NextField()),
-                            enabled = bool.Parse(NextField()),
-                            minthreshold = int.Parse(NextField()),
-                            maxthreshold = int.Parse(NextField()),
-                            minarea = int.Parse(NextField()),
-                            maxarea = int.Parse(NextField()),
-                            regiontype = (RegionType)Enum.Parse(typeof(RegionType), NextField()),
-                            row1 = double.Parse(NextField()),
-                            col1 = double.Parse(NextField()),
-                            row2 = double.Parse(NextField()),
-                            col2 = double.Parse(NextField()),
-                            istrans1 = bool.Parse(NextField()),
-                            rowcenter = double.Parse(NextField()),
-                            colcenter = double.Parse(NextField()),
-                            phi = double.Parse(NextField()),
-                            length1 = double.Parse(NextField()),
-                            length2 = double.Parse(NextField()),
-                            istrans2 = bool.Parse(NextField()),
-                            xmlName = str.Substring(colon + 1)
-                        };
+                        RegionInfo info = ConverterHelper.CopyOfCurrent<RegionInfo>(context);
+                        info.id = int.Parse(NextField());
+                        info.enabled = bool.Parse(NextField());
+                        info.minthreshold = int.Parse(NextField());
+                        info.maxthreshold = int.Parse(NextField());
+                        info.minarea = int.Parse(NextField());
+                        info.maxarea = int.Parse(NextField());
+                        info.regiontype = (RegionType)Enum.Parse(typeof(RegionType), NextField());
+                        info.row1 = double.Parse(NextField());
+                        info.col1 = double.Parse(NextField());
+                        info.row2 = double.Parse(NextField());
+                        info.col2 = double.Parse(NextField());
+                        info.istrans1 = bool.Parse(NextField());
+                        info.rowcenter = double.Parse(NextField());
+                        info.colcenter = double.Parse(NextField());
+                        info.phi = double.Parse(NextField());
+                        info.length1 = double.Parse(NextField());
+                        info.length2 = double.Parse(NextField());
+                        info.istrans2 = bool.Parse(NextField());
+                        info.xmlName = str.Substring(colon + 1);
+                        return info;
                     }
                 }
                 catch (Exception ex)

@@ -175,7 +175,7 @@ namespace Sense.Algorithm.Chip
 
                     string angleoffmin = ((string)value).Substring(firstColon3 + 1);
 
-                    LocOffsetInfo OcrInfo = new LocOffsetInfo();
+                    LocOffsetInfo OcrInfo = ConverterHelper.CopyOfCurrent<LocOffsetInfo>(context);
                     OcrInfo.enabled = bool.Parse(benabled);
                     OcrInfo.imgchannel = int.Parse(imgchannel);
                     OcrInfo.rowOffMin = double.Parse(rowoffmin);

@@ -274,7 +274,7 @@ namespace Sense.Algorithm.Chip
 
                     string RealSizeDown = ((string)value).Substring(firstColon4 + 1);
 
-                    MeasureInfo MeasureInfo = new MeasureInfo();
+                    MeasureInfo MeasureInfo = ConverterHelper.CopyOfCurrent<MeasureInfo>(context);
                     MeasureInfo.MeaPosition = MeaPosition;
                     MeasureInfo.Enabled = bool.Parse(Enabled);
                     MeasureInfo.MeaType = (MeaShapeType)Enum.Parse(typeof(MeaShapeType), MeaType);
