@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Drawing;
-using System.Numerics;
 using System.IO;
 using System.Xml;
 using Google.Protobuf;

@@ -1,5 +1,4 @@
 using System.ComponentModel;
-using Sense.Algorithm;
 
 namespace Sense.Algorithm.Chip
 {

@@ -1,4 +1,3 @@
-using Google.Protobuf;
 using System;
 using System.ComponentModel;
 

@@ -1,5 +1,3 @@
-using System;
-
 namespace Sense.Algorithm.Chip
 {
     //缺陷名称和编号

@@ -1,4 +1,3 @@
-using Sense.Algorithm;
 using System;
 using System.ComponentModel;
 using System.Reflection;

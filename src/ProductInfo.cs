@@ -1,11 +1,5 @@
-using System;
 using System.Collections.Generic;
-using System.Linq;
 using System.ComponentModel;
-using System.Drawing;
-using System.Xml.Serialization;
-using System.IO;
-using System.Transactions;
 
 namespace Sense.Algorithm.Chip
 {

@@ -1,7 +1,5 @@
-using Sense.Socket;
 using System;
 using System.ComponentModel;
-using System.Security.Principal;
 
 namespace Sense.Algorithm.Chip
 {
