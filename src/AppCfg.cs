@@ -378,11 +378,11 @@ namespace Sense.Algorithm.Chip
                 {
                     string materialName = material.MaterialName;
                     string materialId = material.MaterialId;
-                    var materialLedte = PlatformSocketHandler.GetMaterialParamByMaterialId(PlatformSocketClient.Instance, materialId);
+                    var materialParams = PlatformSocketHandler.GetMaterialParamByMaterialId(PlatformSocketClient.Instance, materialId);
                     Dictionary<string, string> MaterialParamDatas = new Dictionary<string, string>();
-                    if (materialLedte.IsSuccess)
+                    if (materialParams.IsSuccess)
                     {
-                        foreach (var md in materialLedte.Datas)
+                        foreach (var md in materialParams.Datas)
                         {
                             if (!MaterialParamDatas.ContainsKey(md.ParamName))
                             {
@@ -447,24 +447,24 @@ namespace Sense.Algorithm.Chip
                                         bool bbreak = true;
                                         for (int i = 0; i < product.NGClasses.Count; i++)
                                         {
-                                            bool exit = false;
+                                            bool inTemplate = false;
                                             foreach (NgTemplateItemBuf bufItem in TemplateItems)
                                             {
                                                 if (bufItem.ItemName == product.NGClasses[i].DefectName)
                                                 {
-                                                    exit = true;
+                                                    inTemplate = true;
                                                     break;
                                                 }
                                             }
-                                            bool isExit = false;
+                                            bool duplicate = false;
                                             for (int j = 0; j < i; j++)
                                             {
                                                 if (product.NGClasses[i].DefectName == product.NGClasses[j].DefectName)
                                                 {
-                                                    isExit = true;
+                                                    duplicate = true;
                                                 }
                                             }
-                                            if (!exit || isExit)
+                                            if (!inTemplate || duplicate)
                                             {
                                                 product.NGClasses.RemoveAt(i);
                                                 bbreak = false;
@@ -821,9 +821,9 @@ namespace Sense.Algorithm.Chip
             foreach (ProductInfo product in instance.CfgInfo.products)
             {
                 string materialId = product.materialID;
-                var materialLedte = PlatformSocketHandler.GetMaterialParamByMaterialId(PlatformSocketClient.Instance, materialId).Datas;
-                var item1 = materialLedte.FirstOrDefault(i => i.ParamName == "AiId");
-                if (item1 != null)
+                var materialParams = PlatformSocketHandler.GetMaterialParamByMaterialId(PlatformSocketClient.Instance, materialId).Datas;
+                var aiIdParam = materialParams.FirstOrDefault(i => i.ParamName == "AiId");
+                if (aiIdParam != null)
                 {
                     #region ProductInfo
                     string modelPath = baseDirectory + product.id.ToString() + "/";
@@ -834,7 +834,7 @@ namespace Sense.Algorithm.Chip
                     AppLog.Debug("推送本地文件至远程服务:" + ".product.xml");
                     foreach (FileInfo file in directs.Where(i => i.Name == "product.xml"))
                     {
-                        var result = PlatformSocketHandler.AddOrUpdateBlobConfig(PlatformSocketClient.Instance, "product.xml", "xml", materialId
+                        PlatformSocketHandler.AddOrUpdateBlobConfig(PlatformSocketClient.Instance, "product.xml", "xml", materialId
                             , "ProductInfo", FileToByte(file.FullName), "");
                     }
                     #endregion
@@ -848,12 +848,11 @@ namespace Sense.Algorithm.Chip
                         dic = new DirectoryInfo(modelPath);
                         directs = dic.GetFiles();
 
-                        ResponseData result;
                         //hobj
                         AppLog.Debug("推送本地文件至远程服务:" + ".hobj");
                         foreach (FileInfo file in directs.Where(i => i.Name.EndsWith(".hobj")))
                         {
-                            result = PlatformSocketHandler.AddOrUpdateBlobConfig(PlatformSocketClient.Instance, file.Name, "hobj", materialId
+                            PlatformSocketHandler.AddOrUpdateBlobConfig(PlatformSocketClient.Instance, file.Name, "hobj", materialId
                                 , "hobj", FileToByte(file.FullName), file_prefix);
                         }
 
@@ -861,14 +860,14 @@ namespace Sense.Algorithm.Chip
                         AppLog.Debug("推送本地文件至远程服务:" + ".tif");
                         foreach (FileInfo file in directs.Where(i => i.Name.EndsWith(".tif")))
                         {
-                            result = PlatformSocketHandler.AddOrUpdateBlobConfig(PlatformSocketClient.Instance, file.Name, "tif", materialId
+                            PlatformSocketHandler.AddOrUpdateBlobConfig(PlatformSocketClient.Instance, file.Name, "tif", materialId
                                 , "region", FileToByte(file.FullName), file_prefix);
                         }
                         //train
                         AppLog.Debug("推送本地文件至远程服务:" + ".png");
                         foreach (FileInfo file in directs.Where(i => i.Name == "train.png"))
                         {
-                            result = PlatformSocketHandler.AddOrUpdateBlobConfig(PlatformSocketClient.Instance, "train.png", "png", materialId
+                            PlatformSocketHandler.AddOrUpdateBlobConfig(PlatformSocketClient.Instance, "train.png", "png", materialId
                                 , "train", FileToByte(file.FullName), file_prefix);
                         }
 
@@ -876,35 +875,35 @@ namespace Sense.Algorithm.Chip
                         AppLog.Debug("推送本地文件至远程服务:" + ".shm");
                         foreach (FileInfo file in directs.Where(i => i.Name.EndsWith(".shm")))
                         {
-                            result = PlatformSocketHandler.AddOrUpdateBlobConfig(PlatformSocketClient.Instance, file.Name, "shm", materialId
+                            PlatformSocketHandler.AddOrUpdateBlobConfig(PlatformSocketClient.Instance, file.Name, "shm", materialId
                                 , "shm", FileToByte(file.FullName), file_prefix);
                         }
                         //bmp
                         AppLog.Debug("推送本地文件至远程服务:" + ".bmp");
                         foreach (FileInfo file in directs.Where(i => i.Name.EndsWith(".bmp")))
                         {
-                            result = PlatformSocketHandler.AddOrUpdateBlobConfig(PlatformSocketClient.Instance, file.Name, "bmp", materialId
+                            PlatformSocketHandler.AddOrUpdateBlobConfig(PlatformSocketClient.Instance, file.Name, "bmp", materialId
                                 , "bmp", FileToByte(file.FullName), file_prefix);
                         }
                         //trt
                         AppLog.Debug("推送本地文件至远程服务:" + ".trt");
                         foreach (FileInfo file in directs.Where(i => i.Name.EndsWith(".trt")))
                         {
-                            var result1 = PlatformSocketHandler.AddOrUpdateBlobConfig(PlatformSocketClient.Instance, file.Name, "trt", materialId
+                            PlatformSocketHandler.AddOrUpdateBlobConfig(PlatformSocketClient.Instance, file.Name, "trt", materialId
                                 , "trt", FileToByte(file.FullName), file_prefix);
                         }
                         //yaml
                         AppLog.Debug("推送本地文件至远程服务:" + ".yaml");
                         foreach (FileInfo file in directs.Where(i => i.Name.EndsWith(".yaml")))
                         {
-                            var result1 = PlatformSocketHandler.AddOrUpdateBlobConfig(PlatformSocketClient.Instance, file.Name, "yaml", materialId
+                            PlatformSocketHandler.AddOrUpdateBlobConfig(PlatformSocketClient.Instance, file.Name, "yaml", materialId
                                 , "yaml", FileToByte(file.FullName), file_prefix);
                         }
                         //dfm
                         AppLog.Debug("推送本地文件至远程服务:" + ".dfm");
                         foreach (FileInfo file in directs.Where(i => i.Name.EndsWith(".dfm")))
                         {
-                            var result1 = PlatformSocketHandler.AddOrUpdateBlobConfig(PlatformSocketClient.Instance, file.Name, "dfm", materialId
+                            PlatformSocketHandler.AddOrUpdateBlobConfig(PlatformSocketClient.Instance, file.Name, "dfm", materialId
                                 , "dfm", FileToByte(file.FullName), file_prefix);
                         }
                         #endregion
@@ -1034,10 +1033,10 @@ namespace Sense.Algorithm.Chip
                             }
                         }
 
-                        var materialLedte = PlatformSocketHandler.GetMaterialParamByMaterialId(PlatformSocketClient.Instance, materialId).Datas;
+                        var materialParams = PlatformSocketHandler.GetMaterialParamByMaterialId(PlatformSocketClient.Instance, materialId).Datas;
 
-                        var item1 = materialLedte.FirstOrDefault(i => i.ParamName == "AiId");
-                        if (item1 != null)
+                        var aiIdParam = materialParams.FirstOrDefault(i => i.ParamName == "AiId");
+                        if (aiIdParam != null)
                         {
                             #region ProductInfo
                             string modelPath = baseDirectory + product.id.ToString() + "/";
@@ -1048,7 +1047,7 @@ namespace Sense.Algorithm.Chip
                             AppLog.Debug("推送本地文件至远程服务:" + ".product.xml");
                             foreach (FileInfo file in directs.Where(i => i.Name == "product.xml"))
                             {
-                                var result = PlatformSocketHandler.AddOrUpdateBlobConfig(PlatformSocketClient.Instance, "product.xml", "xml", materialId
+                                PlatformSocketHandler.AddOrUpdateBlobConfig(PlatformSocketClient.Instance, "product.xml", "xml", materialId
                                     , "ProductInfo", FileToByte(file.FullName), "");
                             }
                             #endregion
@@ -1070,7 +1069,7 @@ namespace Sense.Algorithm.Chip
                                         {
                                             //上传文件
                                             string ext = Path.GetExtension(file.Name).TrimStart('.');
-                                            var result1 = PlatformSocketHandler.AddOrUpdateBlobConfig(PlatformSocketClient.Instance, file.Name, ext, materialId
+                                            PlatformSocketHandler.AddOrUpdateBlobConfig(PlatformSocketClient.Instance, file.Name, ext, materialId
                                                , ext, FileToByte(file.FullName), file_prefix);
                                             AppLog.Debug("上传文件:" + file.Name);
                                         }
@@ -1083,7 +1082,7 @@ namespace Sense.Algorithm.Chip
                                     {
                                         //上传文件
                                         string ext = Path.GetExtension(file.Name).TrimStart('.');
-                                        var result1 = PlatformSocketHandler.AddOrUpdateBlobConfig(PlatformSocketClient.Instance, file.Name, ext, materialId
+                                        PlatformSocketHandler.AddOrUpdateBlobConfig(PlatformSocketClient.Instance, file.Name, ext, materialId
                                            , ext, FileToByte(file.FullName), file_prefix);
                                         AppLog.Debug("上传文件:" + file.Name);
                                     }
@@ -1113,11 +1112,11 @@ namespace Sense.Algorithm.Chip
             foreach (var material in materials)
             {
                 string materialID = material.MaterialId;
-                var materialLedte = PlatformSocketHandler.GetMaterialParamByMaterialId(PlatformSocketClient.Instance, materialID).Datas;
-                var item1 = materialLedte.FirstOrDefault(i => i.ParamName == "AiId");
-                if (item1 != null)
+                var materialParams = PlatformSocketHandler.GetMaterialParamByMaterialId(PlatformSocketClient.Instance, materialID).Datas;
+                var aiIdParam = materialParams.FirstOrDefault(i => i.ParamName == "AiId");
+                if (aiIdParam != null)
                 {
-                    string AIPath = Path.Combine(modelPath, item1.ParamValue);
+                    string AIPath = Path.Combine(modelPath, aiIdParam.ParamValue);
                     if (!Directory.Exists(AIPath))
                         continue;
                     var dic = new DirectoryInfo(AIPath);
@@ -1155,13 +1154,13 @@ namespace Sense.Algorithm.Chip
                     //trt
                     foreach (FileInfo file in directs.Where(i => i.Name.EndsWith(".trt")))
                     {
-                        var result1 = PlatformSocketHandler.AddOrUpdateBlobConfig(PlatformSocketClient.Instance, file.Name, "trt", materialID
+                        PlatformSocketHandler.AddOrUpdateBlobConfig(PlatformSocketClient.Instance, file.Name, "trt", materialID
                             , "trt", FileToByte(file.FullName), "");
                     }
                     //yaml
                     foreach (FileInfo file in directs.Where(i => i.Name.EndsWith(".yaml")))
                     {
-                        var result1 = PlatformSocketHandler.AddOrUpdateBlobConfig(PlatformSocketClient.Instance, file.Name, "yaml", materialID
+                        PlatformSocketHandler.AddOrUpdateBlobConfig(PlatformSocketClient.Instance, file.Name, "yaml", materialID
                             , "yaml", FileToByte(file.FullName), "");
                     }
                 }
@@ -1214,8 +1213,7 @@ namespace Sense.Algorithm.Chip
                     typeConfig.IsLightModeEnable3 = bool.Parse(root.SelectSingleNode("IsLightModeEnable3").InnerText);
                     typeConfig.IsLightModeEnable4 = bool.Parse(root.SelectSingleNode("IsLightModeEnable4").InnerText);
                     typeConfig.IsLightModeEnable5 = bool.Parse(root.SelectSingleNode("IsLightModeEnable5").InnerText);
-                    DalvarixTypeConfigs typeConfigs = new DalvarixTypeConfigs();
-                    typeConfigs = Xmlhelper.ReadSettings<DalvarixTypeConfigs>(cpath);
+                    DalvarixTypeConfigs typeConfigs = Xmlhelper.ReadSettings<DalvarixTypeConfigs>(cpath);
                     typeConfigs.filepath = cpath;
 
                     types.Add(typeConfigs);
