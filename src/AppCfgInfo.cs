@@ -87,7 +87,7 @@ namespace Sense.Algorithm.Chip
             {
                 if (this.allTypeList[i].AiId == id)
                 {
-                    at = (DalvarixType)this.allTypeList[i];
+                    at = this.allTypeList[i];
                 }
             }
             return at;

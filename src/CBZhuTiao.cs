@@ -101,23 +101,23 @@ namespace Sense.Algorithm.Chip
                     b=str.IndexOf(',', b+1);
                     if (b == -1) b = str.Length;
                     string length1max= str.Substring(a + 1, b - a - 1);
-                    CBZhuTiaoInfo msg = new CBZhuTiaoInfo();
-                    msg.enabled = bool.Parse(enabled);
-                    msg.imgchannel = int.Parse(imgchannel);
-                    msg.defectID = int.Parse(defectID);
-                    msg.defectClass = defectClass;
-                    msg.modelChannel = int.Parse(modelChannel);
-                    msg.contrast = (DefectContrast)Enum.Parse(typeof(DefectContrast), contrast);
-                    msg.baseID = int.Parse(baseID);
-                    msg.funtype = int.Parse(funtype);
-                    msg.threfun = int.Parse(threfun);
-                    msg.minlength2=double.Parse(minlength2);
-                    msg.length1min=double.Parse(length1min);
-                    msg.thredown=int.Parse(thredown);
-                    msg.threup=int.Parse(threup);
-                    msg.threpaint=int.Parse(threpaint);
-                    msg.length1max=int.Parse(length1max);
-                    return msg;
+                    CBZhuTiaoInfo info = new CBZhuTiaoInfo();
+                    info.enabled = bool.Parse(enabled);
+                    info.imgchannel = int.Parse(imgchannel);
+                    info.defectID = int.Parse(defectID);
+                    info.defectClass = defectClass;
+                    info.modelChannel = int.Parse(modelChannel);
+                    info.contrast = (DefectContrast)Enum.Parse(typeof(DefectContrast), contrast);
+                    info.baseID = int.Parse(baseID);
+                    info.funtype = int.Parse(funtype);
+                    info.threfun = int.Parse(threfun);
+                    info.minlength2=double.Parse(minlength2);
+                    info.length1min=double.Parse(length1min);
+                    info.thredown=int.Parse(thredown);
+                    info.threup=int.Parse(threup);
+                    info.threpaint=int.Parse(threpaint);
+                    info.length1max=int.Parse(length1max);
+                    return info;
                      
                 }
             }
@@ -283,20 +283,20 @@ namespace Sense.Algorithm.Chip
                     b = str.IndexOf(',', b + 1);
                     if (b == -1) b = str.Length;
                     string length1max = str.Substring(a + 1, b - a - 1);
-                    MesaLostInfo msg = new MesaLostInfo();
-                    msg.enabled = bool.Parse(enabled);
-                    msg.imgchannel = int.Parse(imgchannel);
-                    msg.defectID = int.Parse(defectID);
-                    msg.defectClass = defectClass;
-                    msg.modelChannel = int.Parse(modelChannel);
-                    msg.baseID = int.Parse(baseID);
-                    msg.funtype = int.Parse(funtype);
-                    msg.threfun = int.Parse(threfun);
-                    msg.fillarea = int.Parse(fillarea);
-                    msg.smoothvalue = double.Parse(smoothvalue);
-                    msg.rectangularity = double.Parse(rectangularity);
-                    msg.length1max = int.Parse(length1max);
-                    return msg;
+                    MesaLostInfo info = new MesaLostInfo();
+                    info.enabled = bool.Parse(enabled);
+                    info.imgchannel = int.Parse(imgchannel);
+                    info.defectID = int.Parse(defectID);
+                    info.defectClass = defectClass;
+                    info.modelChannel = int.Parse(modelChannel);
+                    info.baseID = int.Parse(baseID);
+                    info.funtype = int.Parse(funtype);
+                    info.threfun = int.Parse(threfun);
+                    info.fillarea = int.Parse(fillarea);
+                    info.smoothvalue = double.Parse(smoothvalue);
+                    info.rectangularity = double.Parse(rectangularity);
+                    info.length1max = int.Parse(length1max);
+                    return info;
 
                 }
             }

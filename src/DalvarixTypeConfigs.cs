@@ -1223,17 +1223,17 @@ namespace Sense.Algorithm.Chip
         /// <summary>
         /// 保存单图
         /// </summary>
-        private bool _isIsSaveSingleImage;
+        private bool _isSaveSingleImage;
         [XmlElement(ElementName = "IsSaveSingleImage")]
         public bool IsSaveSingleImage
         {
             get
             {
-                return _isIsSaveSingleImage;
+                return _isSaveSingleImage;
             }
             set
             {
-                _isIsSaveSingleImage = value;
+                _isSaveSingleImage = value;
                 NotifyPropertyChanged("IsSaveSingleImage");
             }
         }
@@ -1241,17 +1241,17 @@ namespace Sense.Algorithm.Chip
         /// <summary>
         /// 是否需要补休息单元
         /// </summary>
-        private bool _isIsNeedBlank;
+        private bool _isNeedBlank;
         [XmlElement(ElementName = "IsNeedBlank")]
         public bool IsNeedBlank
         {
             get
             {
-                return _isIsNeedBlank;
+                return _isNeedBlank;
             }
             set
             {
-                _isIsNeedBlank = value;
+                _isNeedBlank = value;
                 NotifyPropertyChanged("IsNeedBlank");
             }
         }
@@ -1259,14 +1259,14 @@ namespace Sense.Algorithm.Chip
         /// <summary>
         /// 是否用AI算法
         /// </summary>
-        private bool isUseAI;
+        private bool _isUseAI;
         [XmlElement(ElementName = "IsUseAI")]
         public bool IsUseAI
         {
-            get { return isUseAI; }
+            get { return _isUseAI; }
             set
             {
-                isUseAI = value;
+                _isUseAI = value;
                 NotifyPropertyChanged("IsUseAI");
             }
         }

@@ -427,8 +427,8 @@ namespace Sense.Algorithm.Chip
         {
             if (destinationType == typeof(string) && value is AverageInfo)
             {
-                AverageInfo array = (AverageInfo)value;
-                return "启用:" + array.enabled.ToString() + ",检测通道:" + array.imgchannel.ToString() + ",低阈值:" + array.lowthreshold.ToString() + ",高阈值:" + array.highthreshold.ToString() + ",大面积:" + array.area.ToString() + ",小面积:" + array.areasmall.ToString() + ",数量:" + array.numsmall.ToString() + ",收缩宽度:" + array.erowidth.ToString() + ",收缩高度:"+ array.eroheight.ToString();
+                AverageInfo info = (AverageInfo)value;
+                return "启用:" + info.enabled.ToString() + ",检测通道:" + info.imgchannel.ToString() + ",低阈值:" + info.lowthreshold.ToString() + ",高阈值:" + info.highthreshold.ToString() + ",大面积:" + info.area.ToString() + ",小面积:" + info.areasmall.ToString() + ",数量:" + info.numsmall.ToString() + ",收缩宽度:" + info.erowidth.ToString() + ",收缩高度:"+ info.eroheight.ToString();
             }
             return base.ConvertTo(context, culture, value, destinationType);
         }

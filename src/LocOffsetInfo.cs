@@ -175,13 +175,13 @@ namespace Sense.Algorithm.Chip
 
                     string angleoffmin = ((string)value).Substring(firstColon3 + 1);
 
-                    LocOffsetInfo OcrInfo = ConverterHelper.CopyOfCurrent<LocOffsetInfo>(context);
-                    OcrInfo.enabled = bool.Parse(benabled);
-                    OcrInfo.imgchannel = int.Parse(imgchannel);
-                    OcrInfo.rowOffMin = double.Parse(rowoffmin);
-                    OcrInfo.colOffMin = double.Parse(coloffmin);
-                    OcrInfo.angleOffMin = double.Parse(angleoffmin);
-                    return OcrInfo;
+                    LocOffsetInfo info = ConverterHelper.CopyOfCurrent<LocOffsetInfo>(context);
+                    info.enabled = bool.Parse(benabled);
+                    info.imgchannel = int.Parse(imgchannel);
+                    info.rowOffMin = double.Parse(rowoffmin);
+                    info.colOffMin = double.Parse(coloffmin);
+                    info.angleOffMin = double.Parse(angleoffmin);
+                    return info;
                 }
             }
             return base.ConvertFrom(context, culture, value);

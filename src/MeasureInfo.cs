@@ -273,14 +273,14 @@ namespace Sense.Algorithm.Chip
 
                     string RealSizeDown = ((string)value).Substring(firstColon4 + 1);
 
-                    MeasureInfo MeasureInfo = ConverterHelper.CopyOfCurrent<MeasureInfo>(context);
-                    MeasureInfo.MeaPosition = MeaPosition;
-                    MeasureInfo.Enabled = bool.Parse(Enabled);
-                    MeasureInfo.MeaType = (MeaShapeType)Enum.Parse(typeof(MeaShapeType), MeaType);
-                    MeasureInfo.SizeKValue = double.Parse(SizeKValue);
-                    MeasureInfo.SizeBValue = double.Parse(SizeBValue);
-                    MeasureInfo.RealSizeDown = double.Parse(RealSizeDown);
-                    return MeasureInfo;
+                    MeasureInfo info = ConverterHelper.CopyOfCurrent<MeasureInfo>(context);
+                    info.MeaPosition = MeaPosition;
+                    info.Enabled = bool.Parse(Enabled);
+                    info.MeaType = (MeaShapeType)Enum.Parse(typeof(MeaShapeType), MeaType);
+                    info.SizeKValue = double.Parse(SizeKValue);
+                    info.SizeBValue = double.Parse(SizeBValue);
+                    info.RealSizeDown = double.Parse(RealSizeDown);
+                    return info;
 
                 }
             }

@@ -260,29 +260,29 @@ namespace Sense.Algorithm.Chip
 
         public int OKClassID()
         {
-            int ClassMark = 0;
+            int ClassOK = 0;
             foreach (DefectClass dc in this.NGClasses)
             {
                 if (dc.DefectName == "OK" || dc.DefectName == "良品" || dc.DefectName == "合格" || dc.DefectName=="正常")
                 {
-                    ClassMark = dc.ID;
+                    ClassOK = dc.ID;
                     break;
                 }
             }
-            return ClassMark;
+            return ClassOK;
         }
 
         public int ShuangBaoID()
         {
-            int ClassMark = 0;
+            int ClassShuangBao = 0;
             foreach (DefectClass dc in this.NGClasses)
             {
                 if (dc.DefectName!="" && dc.DefectName.Contains("双胞"))
                 {
-                    ClassMark = dc.ID;
+                    ClassShuangBao = dc.ID;
                 }
             }
-            return ClassMark;
+            return ClassShuangBao;
         }
         //模板缩放比例,降一定的采样，不用一直处于2个阈值判断位置
         public double ModelZoomSize { get; set; } = 0.8;

@@ -92,10 +92,10 @@ namespace Sense.Algorithm.Chip
         {
             PropertyDescriptorCollection all = TypeDescriptor.GetProperties(obj);
             Attribute attr = all[propertyName].Attributes[attrType];
-            System.Reflection.FieldInfo property = attrType.GetField(attrField, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
-            property ??= attrType.GetField("<" + char.ToUpper(attrField[0]) + attrField.Substring(1) + ">k__BackingField", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic); //.NET Core 中为自动属性的后备字段
-            if (property != null)  //只有找到指定属性时才提交所指定属性的写入
-                property.SetValue(attr, value);
+            System.Reflection.FieldInfo field = attrType.GetField(attrField, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+            field ??= attrType.GetField("<" + char.ToUpper(attrField[0]) + attrField.Substring(1) + ">k__BackingField", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic); //.NET Core 中为自动属性的后备字段
+            if (field != null)  //只有找到指定属性时才提交所指定属性的写入
+                field.SetValue(attr, value);
         }
 
         #region 1基本信息
@@ -155,38 +155,38 @@ namespace Sense.Algorithm.Chip
 
         private void TypeChange(RegionType type)
         {
-            var type1 = typeof(BrowsableAttribute);
+            var attrType = typeof(BrowsableAttribute);
             var all = TypeDescriptor.GetProperties(this);
-            var property = type1.GetField("browsable", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+            var field = attrType.GetField("browsable", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
             if (type == RegionType.无角度矩形)
             {
-                property.SetValue(all["row1"].Attributes[type1], true);
-                property.SetValue(all["col1"].Attributes[type1], true);
-                property.SetValue(all["row2"].Attributes[type1], true);
-                property.SetValue(all["col2"].Attributes[type1], true);
-                property.SetValue(all["istrans1"].Attributes[type1], true);
+                field.SetValue(all["row1"].Attributes[attrType], true);
+                field.SetValue(all["col1"].Attributes[attrType], true);
+                field.SetValue(all["row2"].Attributes[attrType], true);
+                field.SetValue(all["col2"].Attributes[attrType], true);
+                field.SetValue(all["istrans1"].Attributes[attrType], true);
 
-                property.SetValue(all["colcenter"].Attributes[type1], false);
-                property.SetValue(all["rowcenter"].Attributes[type1], false);
-                property.SetValue(all["phi"].Attributes[type1], false);
-                property.SetValue(all["length1"].Attributes[type1], false);
-                property.SetValue(all["length2"].Attributes[type1], false);
-                property.SetValue(all["istrans2"].Attributes[type1], false);
+                field.SetValue(all["colcenter"].Attributes[attrType], false);
+                field.SetValue(all["rowcenter"].Attributes[attrType], false);
+                field.SetValue(all["phi"].Attributes[attrType], false);
+                field.SetValue(all["length1"].Attributes[attrType], false);
+                field.SetValue(all["length2"].Attributes[attrType], false);
+                field.SetValue(all["istrans2"].Attributes[attrType], false);
             }
             else
             {
-                property.SetValue(all["row1"].Attributes[type1], false);
-                property.SetValue(all["col1"].Attributes[type1], false);
-                property.SetValue(all["row2"].Attributes[type1], false);
-                property.SetValue(all["col2"].Attributes[type1], false);
-                property.SetValue(all["istrans1"].Attributes[type1], false);
+                field.SetValue(all["row1"].Attributes[attrType], false);
+                field.SetValue(all["col1"].Attributes[attrType], false);
+                field.SetValue(all["row2"].Attributes[attrType], false);
+                field.SetValue(all["col2"].Attributes[attrType], false);
+                field.SetValue(all["istrans1"].Attributes[attrType], false);
 
-                property.SetValue(all["colcenter"].Attributes[type1], true);
-                property.SetValue(all["rowcenter"].Attributes[type1], true);
-                property.SetValue(all["phi"].Attributes[type1], true);
-                property.SetValue(all["length1"].Attributes[type1], true);
-                property.SetValue(all["length2"].Attributes[type1], true);
-                property.SetValue(all["istrans2"].Attributes[type1], true);
+                field.SetValue(all["colcenter"].Attributes[attrType], true);
+                field.SetValue(all["rowcenter"].Attributes[attrType], true);
+                field.SetValue(all["phi"].Attributes[attrType], true);
+                field.SetValue(all["length1"].Attributes[attrType], true);
+                field.SetValue(all["length2"].Attributes[attrType], true);
+                field.SetValue(all["istrans2"].Attributes[attrType], true);
             }
         }
 
