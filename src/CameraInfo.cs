@@ -108,74 +108,74 @@ namespace Sense.Algorithm.Chip
             {
                 try
                 {
-                    string P = (string)value;
-                    int F = P.IndexOfAny(new[] { ':', '：' });
-                    int L = P.IndexOf(",");
-                    if (F != -1 && L != -1)
+                    string str = (string)value;
+                    int colon = str.IndexOfAny(new[] { ':', '：' });
+                    int comma = str.IndexOf(",");
+                    if (colon != -1 && comma != -1)
                     {
 
-                        string P1 = P.Substring(F + 1, L - F - 1);
+                        string part1 = str.Substring(colon + 1, comma - colon - 1);
 
-                        F = P.IndexOf(':', L + 1);
-                        L = P.IndexOf(',', L + 1);
-                        string P2 = P.Substring(F + 1, L - F - 1);
+                        colon = str.IndexOf(':', comma + 1);
+                        comma = str.IndexOf(',', comma + 1);
+                        string part2 = str.Substring(colon + 1, comma - colon - 1);
 
-                        F = P.IndexOf(':', L + 1);
-                        L = P.IndexOf(',', L + 1);
-                        string P3 = P.Substring(F + 1, L - F - 1);
+                        colon = str.IndexOf(':', comma + 1);
+                        comma = str.IndexOf(',', comma + 1);
+                        string part3 = str.Substring(colon + 1, comma - colon - 1);
 
-                        F = P.IndexOf(':', L + 1);
-                        L = P.IndexOf(',', L + 1);
-                        string P4 = P.Substring(F + 1, L - F - 1);
+                        colon = str.IndexOf(':', comma + 1);
+                        comma = str.IndexOf(',', comma + 1);
+                        string part4 = str.Substring(colon + 1, comma - colon - 1);
 
-                        F = P.IndexOf(':', L + 1);
-                        L = P.IndexOf(',', L + 1);
-                        string P5 = P.Substring(F + 1, L - F - 1);
+                        colon = str.IndexOf(':', comma + 1);
+                        comma = str.IndexOf(',', comma + 1);
+                        string part5 = str.Substring(colon + 1, comma - colon - 1);
 
-                        F = P.IndexOf(':', L + 1);
-                        L = P.IndexOf(',', L + 1);
-                        string P6 = P.Substring(F + 1, L - F - 1);
-
-
-                        F = P.IndexOf(':', L + 1);
-                        L = P.IndexOf(',', L + 1);
-                        string P7 = P.Substring(F + 1, L - F - 1);
+                        colon = str.IndexOf(':', comma + 1);
+                        comma = str.IndexOf(',', comma + 1);
+                        string part6 = str.Substring(colon + 1, comma - colon - 1);
 
 
-                        F = P.IndexOf(':', L + 1);
-                        L = P.IndexOf(',', L + 1);
-                        string P8 = P.Substring(F + 1, L - F - 1);
+                        colon = str.IndexOf(':', comma + 1);
+                        comma = str.IndexOf(',', comma + 1);
+                        string part7 = str.Substring(colon + 1, comma - colon - 1);
 
 
-                        F = P.IndexOf(':', L + 1);
-                        L = P.IndexOf(',', L + 1);
-                        string P9 = P.Substring(F + 1, L - F - 1);
+                        colon = str.IndexOf(':', comma + 1);
+                        comma = str.IndexOf(',', comma + 1);
+                        string part8 = str.Substring(colon + 1, comma - colon - 1);
 
 
-                        F = P.IndexOf(':', L + 1);
-                        L = P.IndexOf(',', L + 1);
-                        string P10 = P.Substring(F + 1, L - F - 1);
+                        colon = str.IndexOf(':', comma + 1);
+                        comma = str.IndexOf(',', comma + 1);
+                        string part9 = str.Substring(colon + 1, comma - colon - 1);
 
-                        F = P.IndexOf(':', L + 1);
-                        L = P.IndexOf(',', L + 1);
-                        if (L == -1) L = P.Length;
-                        string P11 = P.Substring(F + 1, L - F - 1);
+
+                        colon = str.IndexOf(':', comma + 1);
+                        comma = str.IndexOf(',', comma + 1);
+                        string part10 = str.Substring(colon + 1, comma - colon - 1);
+
+                        colon = str.IndexOf(':', comma + 1);
+                        comma = str.IndexOf(',', comma + 1);
+                        if (comma == -1) comma = str.Length;
+                        string part11 = str.Substring(colon + 1, comma - colon - 1);
 
                         CameraInfo info = new CameraInfo();
 
 
-                        info.id = int.Parse(P1);
-                        info.enabled = bool.Parse(P2);
-                        info.type = (CamType)Enum.Parse(typeof(CamType), P3);
+                        info.id = int.Parse(part1);
+                        info.enabled = bool.Parse(part2);
+                        info.type = (CamType)Enum.Parse(typeof(CamType), part3);
 
-                        info.CamName = P4;
-                        info.trigMode = (TrigMode)Enum.Parse(typeof(TrigMode), P5);
-                        info.shutter = int.Parse(P6);
-                        info.roiX = int.Parse(P7);
-                        info.roiHeight = int.Parse(P10);
-                        info.roiY = int.Parse(P9);
-                        info.roiWidth = int.Parse(P8);
-                        info.xmlName = P11;
+                        info.CamName = part4;
+                        info.trigMode = (TrigMode)Enum.Parse(typeof(TrigMode), part5);
+                        info.shutter = int.Parse(part6);
+                        info.roiX = int.Parse(part7);
+                        info.roiHeight = int.Parse(part10);
+                        info.roiY = int.Parse(part9);
+                        info.roiWidth = int.Parse(part8);
+                        info.xmlName = part11;
 
                         return info;
                     }
@@ -298,40 +298,40 @@ namespace Sense.Algorithm.Chip
             if (value is string)
             {
                 string txt = (string)value;
-                int F = txt.IndexOf(':');
-                int L = txt.IndexOf(",");
-                if (F != -1 && L != -1)
+                int colon = txt.IndexOf(':');
+                int comma = txt.IndexOf(",");
+                if (colon != -1 && comma != -1)
                 {
 
-                    string txt1 = txt.Substring(F + 1, L - F - 1);
-                    F = txt.IndexOf(':', L + 1);
-                    L = txt.IndexOf(',', L + 1);
-                    string txt2 = txt.Substring(F + 1, L - F - 1);
-                    F = txt.IndexOf(':', L + 1);
-                    L = txt.IndexOf(',', L + 1);
-                    string txt3 = txt.Substring(F + 1, L - F - 1);
-                    F = txt.IndexOf(':', L + 1);
-                    L = txt.IndexOf(',', L + 1);
-                    string txt4 = txt.Substring(F + 1, L - F - 1);
-                    F = txt.IndexOf(':', L + 1);
-                    L = txt.IndexOf(',', L + 1);
-                    string txt5 = txt.Substring(F + 1, L - F - 1);
-                    F = txt.IndexOf(':', L + 1);
-                    L = txt.IndexOf(',', L + 1);
-                    string txt6 = txt.Substring(F + 1, L - F - 1);
-                    F = txt.IndexOf(':', L + 1);
-                    L = txt.IndexOf(',', L + 1);
-                    string txt7 = txt.Substring(F + 1, L - F - 1);
-                    F = txt.IndexOf(':', L + 1);
-                    L = txt.IndexOf(',', L + 1);
-                    string txt8 = txt.Substring(F + 1, L - F - 1);
-                    F = txt.IndexOf(':', L + 1);
-                    L = txt.IndexOf(',', L + 1);
-                    string txt9 = txt.Substring(F + 1, L - F - 1);
-                    F = txt.IndexOf(':', L + 1);
-                    L = txt.IndexOf(',', L + 1);
-                    if (L == -1) L = txt.Length;
-                    string txt10 = txt.Substring(F + 1, L - F - 1);
+                    string txt1 = txt.Substring(colon + 1, comma - colon - 1);
+                    colon = txt.IndexOf(':', comma + 1);
+                    comma = txt.IndexOf(',', comma + 1);
+                    string txt2 = txt.Substring(colon + 1, comma - colon - 1);
+                    colon = txt.IndexOf(':', comma + 1);
+                    comma = txt.IndexOf(',', comma + 1);
+                    string txt3 = txt.Substring(colon + 1, comma - colon - 1);
+                    colon = txt.IndexOf(':', comma + 1);
+                    comma = txt.IndexOf(',', comma + 1);
+                    string txt4 = txt.Substring(colon + 1, comma - colon - 1);
+                    colon = txt.IndexOf(':', comma + 1);
+                    comma = txt.IndexOf(',', comma + 1);
+                    string txt5 = txt.Substring(colon + 1, comma - colon - 1);
+                    colon = txt.IndexOf(':', comma + 1);
+                    comma = txt.IndexOf(',', comma + 1);
+                    string txt6 = txt.Substring(colon + 1, comma - colon - 1);
+                    colon = txt.IndexOf(':', comma + 1);
+                    comma = txt.IndexOf(',', comma + 1);
+                    string txt7 = txt.Substring(colon + 1, comma - colon - 1);
+                    colon = txt.IndexOf(':', comma + 1);
+                    comma = txt.IndexOf(',', comma + 1);
+                    string txt8 = txt.Substring(colon + 1, comma - colon - 1);
+                    colon = txt.IndexOf(':', comma + 1);
+                    comma = txt.IndexOf(',', comma + 1);
+                    string txt9 = txt.Substring(colon + 1, comma - colon - 1);
+                    colon = txt.IndexOf(':', comma + 1);
+                    comma = txt.IndexOf(',', comma + 1);
+                    if (comma == -1) comma = txt.Length;
+                    string txt10 = txt.Substring(colon + 1, comma - colon - 1);
 
 
 
