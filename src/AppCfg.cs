@@ -21,6 +21,7 @@ namespace Sense.Algorithm.Chip
         private static IniFileHelper ClientIniCfg;
 
         private static bool isFirst = true;
+        private static Thread clientThread;
 
         public static AppCfg Instance
         {
@@ -81,10 +82,14 @@ namespace Sense.Algorithm.Chip
             {
                 if (isFirst)
                 {
-                    PlatformSocketClient.Instance.Init("AOIAlgorithm");
-                    PlatformSocketHandler.milliseconds = 15000;
-                    Thread clientThread = new(() => PlatformSocketClient.Instance.Start()) { IsBackground = true };
-                    clientThread.Start();
+                    //平台客户端只启动一次；读取出错后再读只重新加载本地配置
+                    if (clientThread == null)
+                    {
+                        PlatformSocketClient.Instance.Init("AOIAlgorithm");
+                        PlatformSocketHandler.milliseconds = 15000;
+                        clientThread = new(() => PlatformSocketClient.Instance.Start()) { IsBackground = true };
+                        clientThread.Start();
+                    }
                     isFirst = false;
 
                     //获取本地配置文件
