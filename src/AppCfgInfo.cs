@@ -77,7 +77,7 @@ namespace Sense.Algorithm.Chip
         public int setProductID { get; set; }
 
         [XmlIgnore]
-        public ProductInfo CurrProduct { get { return GetProduct(currproductID); } set { currProduct = value; } }
+        public ProductInfo CurrProduct { get { return currProduct; } set { currProduct = value; } }
 
 
         public DalvarixType GetDalvarixType(int id)

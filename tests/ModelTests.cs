@@ -40,6 +40,9 @@ public class ModelTests
         cfg.currrentProductID = 2;
 
         Assert.Equal(2, cfg.CurrProduct.id);
+        ProductInfo other = new ProductInfo { id = 5 };
+        cfg.CurrProduct = other;
+        Assert.Same(other, cfg.CurrProduct);
         Assert.Equal((true, false, null), (cfg.ExsitProduct(2), cfg.ExsitProduct(1), cfg.GetProduct(1)));
         Assert.Equal(("划伤", null), (cfg.GetAIDefect(8).Name, cfg.GetAIDefect(9)));
         Assert.Equal("型号3", cfg.GetDalvarixType(3).DalvarixName);
