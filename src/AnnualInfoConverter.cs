@@ -50,8 +50,8 @@ namespace Sense.Algorithm.Chip
                 AnnualInfo stdInfo = (AnnualInfo)value;
                 string rtn = "启用:" + stdInfo.enabled.ToString() + ",检测通道:" + stdInfo.imgchannel.ToString() +
                              ",缺陷类型:" + stdInfo.defectID.ToString() + ",缺陷名称:" + stdInfo.defectClass + ",模板序号:" + stdInfo.modelChannel.ToString() +
-                             ",灰度差:" + stdInfo.threfun.ToString() + ",面积:" + stdInfo.area.ToString() + ",空洞比例:" + stdInfo.areaholerate.ToString() +
-                             ",圆度:" + stdInfo.circularity.ToString();
+                             ",灰度差:" + stdInfo.threfun.ToString() + ",面积:" + stdInfo.area.ToString() + ",空洞比例:" + stdInfo.areaholerate.ToString(CultureInfo.InvariantCulture) +
+                             ",圆度:" + stdInfo.circularity.ToString(CultureInfo.InvariantCulture);
                 return rtn;
             }
             return base.ConvertTo(context, culture, value, destinationType);
@@ -117,8 +117,8 @@ namespace Sense.Algorithm.Chip
                     info.modelChannel = int.Parse(modelChannel);
                     info.threfun = int.Parse(threfun);
                     info.area = int.Parse(area);
-                    info.areaholerate = double.Parse(areaholerate);
-                    info.circularity = double.Parse(circularity);
+                    info.areaholerate = double.Parse(areaholerate, CultureInfo.InvariantCulture);
+                    info.circularity = double.Parse(circularity, CultureInfo.InvariantCulture);
 
                     return info;
                 }

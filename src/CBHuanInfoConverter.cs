@@ -51,7 +51,7 @@ namespace Sense.Algorithm.Chip
                 string rtn = "启用:" + stdInfo.enabled.ToString() + ",检测通道:" + stdInfo.imgchannel.ToString() +
                              ",缺陷类型:" + stdInfo.defectID.ToString() + ",缺陷名称:" + stdInfo.defectClass + ",模板序号:" + stdInfo.modelChannel.ToString() +
                              ",电极灰度下线:" + stdInfo.thredown.ToString() + ",灰度差:" + stdInfo.threfun.ToString() + ",环内直径:" + stdInfo.diameter.ToString() +
-                             ",环内圆度:" + stdInfo.circularity.ToString() + ",平滑值:" + stdInfo.smoothvalue.ToString();
+                             ",环内圆度:" + stdInfo.circularity.ToString(CultureInfo.InvariantCulture) + ",平滑值:" + stdInfo.smoothvalue.ToString(CultureInfo.InvariantCulture);
                 return rtn;
             }
             return base.ConvertTo(context, culture, value, destinationType);
@@ -122,8 +122,8 @@ namespace Sense.Algorithm.Chip
                     info.thredown = int.Parse(thredown);
                     info.threfun = int.Parse(threfun);
                     info.diameter = int.Parse(diameter);
-                    info.circularity = double.Parse(circularity);
-                    info.smoothvalue = double.Parse(smoothvalue);
+                    info.circularity = double.Parse(circularity, CultureInfo.InvariantCulture);
+                    info.smoothvalue = double.Parse(smoothvalue, CultureInfo.InvariantCulture);
 
                     return info;
                 }

@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using System.Globalization;
 
 namespace Sense.Algorithm.Chip
 {
@@ -42,8 +43,8 @@ namespace Sense.Algorithm.Chip
                 return "启用:" + info.enabled.ToString() + ",检测通道:" + info.imgchannel.ToString() +
                   ",缺陷类型:" + info.defectID.ToString() + ",缺陷名称:" + info.defectClass + ",模板序号:" + info.modelChannel.ToString() +
                   ",对比度:" + info.contrast.ToString() +
-                  ",基准区域:" + info.baseID.ToString() + ",方法:" + info.funtype.ToString() + ",灰度差:" + info.threfun.ToString() + ",最小宽度:" + info.minlength2.ToString() +
-                  ",最小长度:" + info.length1min.ToString() + ",填充下限:" + info.thredown.ToString() + ",填充上限:" + info.threup.ToString() + ",填充灰度:" + info.threpaint.ToString() + ",最大长度:" + info.length1max.ToString();
+                  ",基准区域:" + info.baseID.ToString() + ",方法:" + info.funtype.ToString() + ",灰度差:" + info.threfun.ToString() + ",最小宽度:" + info.minlength2.ToString(CultureInfo.InvariantCulture) +
+                  ",最小长度:" + info.length1min.ToString(CultureInfo.InvariantCulture) + ",填充下限:" + info.thredown.ToString() + ",填充上限:" + info.threup.ToString() + ",填充灰度:" + info.threpaint.ToString() + ",最大长度:" + info.length1max.ToString();
             }
             return base.ConvertTo(context, culture, value, destinationType);
         }
@@ -111,8 +112,8 @@ namespace Sense.Algorithm.Chip
                     info.baseID = int.Parse(baseID);
                     info.funtype = int.Parse(funtype);
                     info.threfun = int.Parse(threfun);
-                    info.minlength2=double.Parse(minlength2);
-                    info.length1min=double.Parse(length1min);
+                    info.minlength2=double.Parse(minlength2, CultureInfo.InvariantCulture);
+                    info.length1min=double.Parse(length1min, CultureInfo.InvariantCulture);
                     info.thredown=int.Parse(thredown);
                     info.threup=int.Parse(threup);
                     info.threpaint=int.Parse(threpaint);
@@ -233,8 +234,8 @@ namespace Sense.Algorithm.Chip
                 MesaLostInfo info = (MesaLostInfo)value;
                 return "启用:" + info.enabled.ToString() + ",检测通道:" + info.imgchannel.ToString() +
                   ",缺陷类型:" + info.defectID.ToString() + ",缺陷名称:" + info.defectClass + ",模板序号:" + info.modelChannel.ToString() +
-                  ",基准区域:" + info.baseID.ToString() + ",方法:" + info.funtype.ToString() + ",灰度差:" + info.threfun.ToString() + ",填充面积:" + info.fillarea.ToString() + ",平滑值:" + info.smoothvalue.ToString() +
-                  ",矩形度:" + info.rectangularity.ToString() + ",最大长度:" + info.length1max.ToString();
+                  ",基准区域:" + info.baseID.ToString() + ",方法:" + info.funtype.ToString() + ",灰度差:" + info.threfun.ToString() + ",填充面积:" + info.fillarea.ToString() + ",平滑值:" + info.smoothvalue.ToString(CultureInfo.InvariantCulture) +
+                  ",矩形度:" + info.rectangularity.ToString(CultureInfo.InvariantCulture) + ",最大长度:" + info.length1max.ToString();
             }
             return base.ConvertTo(context, culture, value, destinationType);
         }
@@ -293,8 +294,8 @@ namespace Sense.Algorithm.Chip
                     info.funtype = int.Parse(funtype);
                     info.threfun = int.Parse(threfun);
                     info.fillarea = int.Parse(fillarea);
-                    info.smoothvalue = double.Parse(smoothvalue);
-                    info.rectangularity = double.Parse(rectangularity);
+                    info.smoothvalue = double.Parse(smoothvalue, CultureInfo.InvariantCulture);
+                    info.rectangularity = double.Parse(rectangularity, CultureInfo.InvariantCulture);
                     info.length1max = int.Parse(length1max);
                     return info;
 

@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using System.Globalization;
 
 namespace Sense.Algorithm.Chip
 {
@@ -287,7 +288,7 @@ namespace Sense.Algorithm.Chip
             if (destinationType == typeof(string) && value is BinaryInfo)
             {
                 BinaryInfo info = (BinaryInfo)value;
-                return "启用:" + info.enabled.ToString() + ",检测通道:" + info.imgchannel.ToString() + ",缺陷类型:" + info.defectID.ToString() + ",缺陷名称:" + info.defectClass + ",模板序号:" + info.modelChannel.ToString() + ",缺陷对比:" + info.contrast.ToString() + ",阈值:" + info.usethreshold.ToString() + ",面积:" + info.area.ToString() + ",断开值:" + info.openValue.ToString() + ",空洞个数:" + info.holenum.ToString();
+                return "启用:" + info.enabled.ToString() + ",检测通道:" + info.imgchannel.ToString() + ",缺陷类型:" + info.defectID.ToString() + ",缺陷名称:" + info.defectClass + ",模板序号:" + info.modelChannel.ToString() + ",缺陷对比:" + info.contrast.ToString() + ",阈值:" + info.usethreshold.ToString() + ",面积:" + info.area.ToString() + ",断开值:" + info.openValue.ToString(CultureInfo.InvariantCulture) + ",空洞个数:" + info.holenum.ToString();
 
             }
             return base.ConvertTo(context, culture, value, destinationType);
@@ -347,7 +348,7 @@ namespace Sense.Algorithm.Chip
 
                     info.usethreshold = Int32.Parse(txt7);
                     info.area = Int32.Parse(txt8);
-                    info.openValue = Double.Parse(txt9);
+                    info.openValue = Double.Parse(txt9, CultureInfo.InvariantCulture);
                     info.holenum = int.Parse(txt10);
                     return info;
 

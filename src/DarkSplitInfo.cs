@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using System.Globalization;
 
 namespace Sense.Algorithm.Chip
 {
@@ -203,7 +204,7 @@ namespace Sense.Algorithm.Chip
             if (destinationType == typeof(string) && value is DarkSplitInfo)
             {
                 DarkSplitInfo dsp = (DarkSplitInfo)value;
-                return "启用:" + dsp.enabled.ToString() + ",检测通道:" + dsp.imgchannel.ToString() + ",缺陷类型:" + dsp.defectID.ToString() + ",缺陷名称:" + dsp.defectClass + ",模板序号:" + dsp.modelChannel.ToString() + ",对比度:" + dsp.contrast.ToString() + ",是否连接:" + dsp.isconnect.ToString() + ",灰度下限:" + dsp.thredown.ToString() + ",灰度上限:" + dsp.threup.ToString() + ",平均灰度:" + dsp.threfun.ToString() + ",参考灰度区域序号:" + dsp.threfunid.ToString() + ",最小面积:" + dsp.area.ToString() + ",断开:" + dsp.splitOpen.ToString() + ",最小断开距离X向:" + dsp.splitLenX.ToString() + ",最小断开距离Y向:" + dsp.splitLenY.ToString() + ",单条断开数:" + dsp.splitCount.ToString() + ",总断开条数:" + dsp.splitNum.ToString() + ",闭合:" + dsp.needClose.ToString();
+                return "启用:" + dsp.enabled.ToString() + ",检测通道:" + dsp.imgchannel.ToString() + ",缺陷类型:" + dsp.defectID.ToString() + ",缺陷名称:" + dsp.defectClass + ",模板序号:" + dsp.modelChannel.ToString() + ",对比度:" + dsp.contrast.ToString() + ",是否连接:" + dsp.isconnect.ToString() + ",灰度下限:" + dsp.thredown.ToString() + ",灰度上限:" + dsp.threup.ToString() + ",平均灰度:" + dsp.threfun.ToString() + ",参考灰度区域序号:" + dsp.threfunid.ToString() + ",最小面积:" + dsp.area.ToString(CultureInfo.InvariantCulture) + ",断开:" + dsp.splitOpen.ToString(CultureInfo.InvariantCulture) + ",最小断开距离X向:" + dsp.splitLenX.ToString(CultureInfo.InvariantCulture) + ",最小断开距离Y向:" + dsp.splitLenY.ToString(CultureInfo.InvariantCulture) + ",单条断开数:" + dsp.splitCount.ToString() + ",总断开条数:" + dsp.splitNum.ToString() + ",闭合:" + dsp.needClose.ToString();
             }
             return base.ConvertTo(context, culture, value, destinationType);
         }
@@ -295,11 +296,11 @@ namespace Sense.Algorithm.Chip
                     obj.threup = int.Parse(v9);
                     obj.threfun = int.Parse(v10);
                     obj.threfunid = int.Parse(v11);
-                    obj.area = double.Parse(v12);
+                    obj.area = double.Parse(v12, CultureInfo.InvariantCulture);
 
-                    obj.splitOpen = double.Parse(v13);
-                    obj.splitLenX = double.Parse(v14);
-                    obj.splitLenY = double.Parse(v15);
+                    obj.splitOpen = double.Parse(v13, CultureInfo.InvariantCulture);
+                    obj.splitLenX = double.Parse(v14, CultureInfo.InvariantCulture);
+                    obj.splitLenY = double.Parse(v15, CultureInfo.InvariantCulture);
                     obj.splitCount = int.Parse(v16);
                     obj.splitNum = int.Parse(v17);
                     obj.needClose = bool.Parse(v18);
@@ -592,7 +593,7 @@ namespace Sense.Algorithm.Chip
             if (destinationType == typeof(string) && value is MatchInfo)
             {
                 MatchInfo dsp = (MatchInfo)value;
-                return "起始角度:" + dsp.angleStart.ToString() + ",角度范围:" + dsp.angleEnd.ToString() + ",最小分数:" + dsp.minScore.ToString() + ",重叠度:" + dsp.overLap.ToString() + ",金字塔层数:" + dsp.numLevels.ToString() + ",贪婪度:" + dsp.greediness.ToString() ;
+                return "起始角度:" + dsp.angleStart.ToString(CultureInfo.InvariantCulture) + ",角度范围:" + dsp.angleEnd.ToString(CultureInfo.InvariantCulture) + ",最小分数:" + dsp.minScore.ToString(CultureInfo.InvariantCulture) + ",重叠度:" + dsp.overLap.ToString(CultureInfo.InvariantCulture) + ",金字塔层数:" + dsp.numLevels.ToString(CultureInfo.InvariantCulture) + ",贪婪度:" + dsp.greediness.ToString(CultureInfo.InvariantCulture) ;
             }
             return base.ConvertTo(context, culture, value, destinationType);
         }
@@ -644,12 +645,12 @@ namespace Sense.Algorithm.Chip
                     string v6 = s.Substring(idx1 + 1, idx2 - idx1 - 1);
 
                     MatchInfo dsp = ConverterHelper.CopyOfCurrent<MatchInfo>(context);
-                    dsp.angleStart = double.Parse(v1);
-                    dsp.angleEnd = double.Parse(v2);
-                    dsp.minScore = double.Parse(v3);
-                    dsp.overLap = double.Parse(v4);
-                    dsp.numLevels = double.Parse(v5);
-                    dsp.greediness = double.Parse(v6);
+                    dsp.angleStart = double.Parse(v1, CultureInfo.InvariantCulture);
+                    dsp.angleEnd = double.Parse(v2, CultureInfo.InvariantCulture);
+                    dsp.minScore = double.Parse(v3, CultureInfo.InvariantCulture);
+                    dsp.overLap = double.Parse(v4, CultureInfo.InvariantCulture);
+                    dsp.numLevels = double.Parse(v5, CultureInfo.InvariantCulture);
+                    dsp.greediness = double.Parse(v6, CultureInfo.InvariantCulture);
 
                     return dsp;
                 }
@@ -754,7 +755,7 @@ namespace Sense.Algorithm.Chip
             if (destinationType == typeof(string) && value is SizeInfo)
             {
                 SizeInfo dsp = (SizeInfo)value;
-                return "启用:" + dsp.enabled.ToString()+",检测通道:"+dsp.imgchannel.ToString() + ",最小值:" + dsp.sizeMin.ToString() + ",最大值:" + dsp.sizeMax.ToString() + ",差值:" + dsp.sizeDiff.ToString();
+                return "启用:" + dsp.enabled.ToString()+",检测通道:"+dsp.imgchannel.ToString() + ",最小值:" + dsp.sizeMin.ToString(CultureInfo.InvariantCulture) + ",最大值:" + dsp.sizeMax.ToString(CultureInfo.InvariantCulture) + ",差值:" + dsp.sizeDiff.ToString(CultureInfo.InvariantCulture);
             }
             return base.ConvertTo(context, culture, value, destinationType);
         }
@@ -805,9 +806,9 @@ namespace Sense.Algorithm.Chip
                     SizeInfo dsp = ConverterHelper.CopyOfCurrent<SizeInfo>(context);
                     dsp.enabled = bool.Parse(v1);
                     dsp.imgchannel = int.Parse(v2);
-                    dsp.sizeMin = double.Parse(v3);
-                    dsp.sizeMax = double.Parse(v4);
-                    dsp.sizeDiff = double.Parse(v5);
+                    dsp.sizeMin = double.Parse(v3, CultureInfo.InvariantCulture);
+                    dsp.sizeMax = double.Parse(v4, CultureInfo.InvariantCulture);
+                    dsp.sizeDiff = double.Parse(v5, CultureInfo.InvariantCulture);
                     return dsp;
                 }
             }

@@ -38,31 +38,31 @@ namespace Sense.Algorithm.Chip
                     ",静态阈值:" + ot.threshold.ToString() + ",灰度下限:" +
                     ot.thresholddown.ToString() + ",灰度上限:" + ot.thresholdup.ToString() + ",线性灰度下限启用:" + ot.thredown1enabled.ToString() +
                     ",线性灰度下限:" + ot.thresholddown1.ToString() + ",线性灰度上限启用:" + ot.threup1enabled.ToString() + ",线性灰度上限:" + ot.thresholdup1.ToString() +
-                    ",宽度:" + ot.width.ToString() + ",高度:" + ot.height.ToString() + ",面积:" + ot.area.ToString() + ",面积上限:" + ot.areaUp.ToString() +
-                    ",比例最小面积:" + ot.areaScalearea.ToString() + ",面积比例:" + ot.areaScale.ToString() + ",比例区域:" +
-                    ot.baseRegion.ToString() + ",累加最小面积:" + ot.areaAddarea.ToString() + ",面积累加:" + ot.areaAdd.ToString() +
+                    ",宽度:" + ot.width.ToString(CultureInfo.InvariantCulture) + ",高度:" + ot.height.ToString(CultureInfo.InvariantCulture) + ",面积:" + ot.area.ToString(CultureInfo.InvariantCulture) + ",面积上限:" + ot.areaUp.ToString(CultureInfo.InvariantCulture) +
+                    ",比例最小面积:" + ot.areaScalearea.ToString() + ",面积比例:" + ot.areaScale.ToString(CultureInfo.InvariantCulture) + ",比例区域:" +
+                    ot.baseRegion.ToString() + ",累加最小面积:" + ot.areaAddarea.ToString() + ",面积累加:" + ot.areaAdd.ToString(CultureInfo.InvariantCulture) +
                     ",数量最小面积:" + ot.num1area.ToString() + ",个数:" + ot.num1.ToString() + ",缩进:" + ot.erovalue1.ToString() + ",通道1逻辑:" + ot.logicType1.ToString() + ",通道1差异:" + ot.logicvalue1.ToString() +
                     ",通道2逻辑:" + ot.logicType2.ToString() + ",通道2差异:" + ot.logicvalue2.ToString() + ",通道3逻辑:" +
                     ot.logicType3.ToString() + ",通道3差异:" + ot.logicvalue3.ToString() + ",通道4逻辑:" + ot.logicType4.ToString() + ",通道4差异:" + ot.logicvalue4.ToString() +
                     ",开启动态:" + ot.funenable.ToString() +
                     ",方法类型:" + ot.funtype.ToString() + ",矩阵宽度:" +
                     ot.matrixwidth.ToString() + ",矩阵高度:" + ot.matrixheight.ToString() + ",动态阈值:" + ot.threfun.ToString() +
-                    ",宽度:" + ot.widthfun.ToString() + ",高度:" + ot.heightfun.ToString() + ",面积:" + ot.areafun.ToString() +
-                    ",比例最小面积:" + ot.areafunScalearea.ToString() + ",面积比例:" + ot.areafunScale.ToString() +
-                    ",累加最小面积:" + ot.areafunAddarea.ToString() + ",面积累加:" + ot.areafunAdd.ToString() + ",个数最小面积:" +
+                    ",宽度:" + ot.widthfun.ToString(CultureInfo.InvariantCulture) + ",高度:" + ot.heightfun.ToString(CultureInfo.InvariantCulture) + ",面积:" + ot.areafun.ToString(CultureInfo.InvariantCulture) +
+                    ",比例最小面积:" + ot.areafunScalearea.ToString() + ",面积比例:" + ot.areafunScale.ToString(CultureInfo.InvariantCulture) +
+                    ",累加最小面积:" + ot.areafunAddarea.ToString() + ",面积累加:" + ot.areafunAdd.ToString(CultureInfo.InvariantCulture) + ",个数最小面积:" +
                     ot.num2area.ToString() + ",个数:" + ot.num2.ToString() + ",缩进:" + ot.erovalue2.ToString() + ",连接:" +
-                    ot.closevalue.ToString() + ",断开:" + ot.openvalue.ToString() + ",判断条件:" + ot.Condition.ToString() +
-                    ",圆满度启用:" + ot.RoundnessEnable.ToString() + ",圆满度下限:" + ot.RoundnessDown.ToString() + ",圆满度上限:" + ot.RoundnessUp.ToString() +
-                    ",紧密度启用:" + ot.CompactnessEnable.ToString() + ",紧密度下限:" + ot.CompactnessDown.ToString() + ",紧密度上限:" + ot.CompactnessUp.ToString() +
-                    ",空洞数启用:" + ot.HolenumEnable.ToString() + ",空洞数下限:" + ot.HolenumDown.ToString() + ",空洞数上限:" + ot.HolenumUp.ToString() +
-                    ",空洞面积启用:" + ot.HoleAreaEnable.ToString() + ",空洞面积下限:" + ot.HoleAreaDown.ToString() + ",空洞面积上限:" + ot.HoleAreaUp.ToString() +
-                    ",圆度启用:" + ot.CircularityEnable.ToString() + ",圆度下限:" + ot.CircularityDown.ToString() + ",圆度上限:" + ot.CircularityUp.ToString() +
-                    ",凸度启用:" + ot.ConvextyEnable.ToString() + ",凸度下限:" + ot.ConvextyDown.ToString() + ",凸度上限:" + ot.ConvextyUp.ToString() +
-                    ",矩形度启用:" + ot.RectangularityEnable.ToString() + ",矩形度下限:" + ot.RectangularityDown.ToString() + ",矩形度上限:" + ot.RectangularityUp.ToString() +
-                    ",矩形长度启用:" + ot.Rect2_len1Enable.ToString() + ",矩形长度下限:" + ot.Rect2_len1Down.ToString() + ",矩形长度上限:" + ot.Rect2_len1Up.ToString() +
-                    ",矩形宽度启用:" + ot.Rect2_len2Enable.ToString() + ",矩形宽度下限:" + ot.Rect2_len2Down.ToString() + ",矩形宽度上限:" + ot.Rect2_len2Up.ToString() +
-                    ",矩形长宽比启用:" + ot.Rect2_rateEnable.ToString() + ",矩形长宽比下限:" + ot.Rect2_rateDown.ToString() + ",矩形长宽比上限:" + ot.Rect2_rateUp.ToString() +
-                    ",邻域启用:" + ot.NeiberEnabled.ToString() + ",偏移距离:" + ot.OffSetValue.ToString() + ",灰度下限:" +
+                    ot.closevalue.ToString(CultureInfo.InvariantCulture) + ",断开:" + ot.openvalue.ToString(CultureInfo.InvariantCulture) + ",判断条件:" + ot.Condition.ToString() +
+                    ",圆满度启用:" + ot.RoundnessEnable.ToString() + ",圆满度下限:" + ot.RoundnessDown.ToString(CultureInfo.InvariantCulture) + ",圆满度上限:" + ot.RoundnessUp.ToString(CultureInfo.InvariantCulture) +
+                    ",紧密度启用:" + ot.CompactnessEnable.ToString() + ",紧密度下限:" + ot.CompactnessDown.ToString(CultureInfo.InvariantCulture) + ",紧密度上限:" + ot.CompactnessUp.ToString(CultureInfo.InvariantCulture) +
+                    ",空洞数启用:" + ot.HolenumEnable.ToString() + ",空洞数下限:" + ot.HolenumDown.ToString(CultureInfo.InvariantCulture) + ",空洞数上限:" + ot.HolenumUp.ToString(CultureInfo.InvariantCulture) +
+                    ",空洞面积启用:" + ot.HoleAreaEnable.ToString() + ",空洞面积下限:" + ot.HoleAreaDown.ToString(CultureInfo.InvariantCulture) + ",空洞面积上限:" + ot.HoleAreaUp.ToString(CultureInfo.InvariantCulture) +
+                    ",圆度启用:" + ot.CircularityEnable.ToString() + ",圆度下限:" + ot.CircularityDown.ToString(CultureInfo.InvariantCulture) + ",圆度上限:" + ot.CircularityUp.ToString(CultureInfo.InvariantCulture) +
+                    ",凸度启用:" + ot.ConvextyEnable.ToString() + ",凸度下限:" + ot.ConvextyDown.ToString(CultureInfo.InvariantCulture) + ",凸度上限:" + ot.ConvextyUp.ToString(CultureInfo.InvariantCulture) +
+                    ",矩形度启用:" + ot.RectangularityEnable.ToString() + ",矩形度下限:" + ot.RectangularityDown.ToString(CultureInfo.InvariantCulture) + ",矩形度上限:" + ot.RectangularityUp.ToString(CultureInfo.InvariantCulture) +
+                    ",矩形长度启用:" + ot.Rect2_len1Enable.ToString() + ",矩形长度下限:" + ot.Rect2_len1Down.ToString(CultureInfo.InvariantCulture) + ",矩形长度上限:" + ot.Rect2_len1Up.ToString(CultureInfo.InvariantCulture) +
+                    ",矩形宽度启用:" + ot.Rect2_len2Enable.ToString() + ",矩形宽度下限:" + ot.Rect2_len2Down.ToString(CultureInfo.InvariantCulture) + ",矩形宽度上限:" + ot.Rect2_len2Up.ToString(CultureInfo.InvariantCulture) +
+                    ",矩形长宽比启用:" + ot.Rect2_rateEnable.ToString() + ",矩形长宽比下限:" + ot.Rect2_rateDown.ToString(CultureInfo.InvariantCulture) + ",矩形长宽比上限:" + ot.Rect2_rateUp.ToString(CultureInfo.InvariantCulture) +
+                    ",邻域启用:" + ot.NeiberEnabled.ToString() + ",偏移距离:" + ot.OffSetValue.ToString(CultureInfo.InvariantCulture) + ",灰度下限:" +
                     ot.NeiberThreDown.ToString() + ",灰度上限:" + ot.NeiberThreUp.ToString() + ",显示邻域:" + ot.ShowNeiber.ToString();
             }
             return base.ConvertTo(context, culture, value, destinationType);
@@ -360,15 +360,15 @@ namespace Sense.Algorithm.Chip
                         info.thresholddown1 = int.Parse(part12);
                         info.threup1enabled = bool.Parse(part13);
                         info.thresholdup1 = int.Parse(part14);
-                        info.width = double.Parse(part15);
-                        info.height = double.Parse(part16);
-                        info.area = double.Parse(part17);
-                        info.areaUp = double.Parse(part18);
+                        info.width = double.Parse(part15, CultureInfo.InvariantCulture);
+                        info.height = double.Parse(part16, CultureInfo.InvariantCulture);
+                        info.area = double.Parse(part17, CultureInfo.InvariantCulture);
+                        info.areaUp = double.Parse(part18, CultureInfo.InvariantCulture);
                         info.areaScalearea = int.Parse(part19);
-                        info.areaScale = double.Parse(part20);
+                        info.areaScale = double.Parse(part20, CultureInfo.InvariantCulture);
                         info.baseRegion = int.Parse(part21);
                         info.areaAddarea = int.Parse(part22);
-                        info.areaAdd = double.Parse(part23);
+                        info.areaAdd = double.Parse(part23, CultureInfo.InvariantCulture);
                         info.num1area = int.Parse(part24);
                         info.num1 = int.Parse(part25);
                         info.erovalue1 = int.Parse(part26);
@@ -385,51 +385,51 @@ namespace Sense.Algorithm.Chip
                         info.matrixwidth = int.Parse(part37);
                         info.matrixheight = int.Parse(part38);
                         info.threfun = int.Parse(part39);
-                        info.widthfun = double.Parse(part40);
-                        info.heightfun = double.Parse(part41);
-                        info.areafun = double.Parse(part42);
+                        info.widthfun = double.Parse(part40, CultureInfo.InvariantCulture);
+                        info.heightfun = double.Parse(part41, CultureInfo.InvariantCulture);
+                        info.areafun = double.Parse(part42, CultureInfo.InvariantCulture);
                         info.areafunScalearea = int.Parse(part43);
-                        info.areafunScale = double.Parse(part44);
+                        info.areafunScale = double.Parse(part44, CultureInfo.InvariantCulture);
                         info.areafunAddarea = int.Parse(part45);
-                        info.areafunAdd = double.Parse(part46);
+                        info.areafunAdd = double.Parse(part46, CultureInfo.InvariantCulture);
                         info.num2area = int.Parse(part47);
                         info.num2 = int.Parse(part48);
                         info.erovalue2 = int.Parse(part49);
-                        info.closevalue = double.Parse(part50);
-                        info.openvalue = double.Parse(part51);
+                        info.closevalue = double.Parse(part50, CultureInfo.InvariantCulture);
+                        info.openvalue = double.Parse(part51, CultureInfo.InvariantCulture);
                         info.Condition = (ConditionType)Enum.Parse(typeof(ConditionType), part52);
                         info.RoundnessEnable = bool.Parse(part53);
-                        info.RoundnessDown = double.Parse(part54);
-                        info.RoundnessUp = double.Parse(part55);
+                        info.RoundnessDown = double.Parse(part54, CultureInfo.InvariantCulture);
+                        info.RoundnessUp = double.Parse(part55, CultureInfo.InvariantCulture);
                         info.CompactnessEnable = bool.Parse(part56);
-                        info.CompactnessDown = double.Parse(part57);
-                        info.CompactnessUp = double.Parse(part58);
+                        info.CompactnessDown = double.Parse(part57, CultureInfo.InvariantCulture);
+                        info.CompactnessUp = double.Parse(part58, CultureInfo.InvariantCulture);
                         info.HolenumEnable = bool.Parse(part59);
-                        info.HolenumDown = double.Parse(part60);
-                        info.HolenumUp = double.Parse(part61);
+                        info.HolenumDown = double.Parse(part60, CultureInfo.InvariantCulture);
+                        info.HolenumUp = double.Parse(part61, CultureInfo.InvariantCulture);
                         info.HoleAreaEnable = bool.Parse(part62);
-                        info.HoleAreaDown = double.Parse(part63);
-                        info.HoleAreaUp = double.Parse(part64);
+                        info.HoleAreaDown = double.Parse(part63, CultureInfo.InvariantCulture);
+                        info.HoleAreaUp = double.Parse(part64, CultureInfo.InvariantCulture);
                         info.CircularityEnable = bool.Parse(part65);
-                        info.CircularityDown = double.Parse(part66);
-                        info.CircularityUp = double.Parse(part67);
+                        info.CircularityDown = double.Parse(part66, CultureInfo.InvariantCulture);
+                        info.CircularityUp = double.Parse(part67, CultureInfo.InvariantCulture);
                         info.ConvextyEnable = bool.Parse(part68);
-                        info.ConvextyDown = double.Parse(part69);
-                        info.ConvextyUp = double.Parse(part70);
+                        info.ConvextyDown = double.Parse(part69, CultureInfo.InvariantCulture);
+                        info.ConvextyUp = double.Parse(part70, CultureInfo.InvariantCulture);
                         info.RectangularityEnable = bool.Parse(part71);
-                        info.RectangularityDown = double.Parse(part72);
-                        info.RectangularityUp = double.Parse(part73);
+                        info.RectangularityDown = double.Parse(part72, CultureInfo.InvariantCulture);
+                        info.RectangularityUp = double.Parse(part73, CultureInfo.InvariantCulture);
                         info.Rect2_len1Enable = bool.Parse(part74);
-                        info.Rect2_len1Down = double.Parse(part75);
-                        info.Rect2_len1Up = double.Parse(part76);
+                        info.Rect2_len1Down = double.Parse(part75, CultureInfo.InvariantCulture);
+                        info.Rect2_len1Up = double.Parse(part76, CultureInfo.InvariantCulture);
                         info.Rect2_len2Enable = bool.Parse(part77);
-                        info.Rect2_len2Down = double.Parse(part78);
-                        info.Rect2_len2Up = double.Parse(part79);
+                        info.Rect2_len2Down = double.Parse(part78, CultureInfo.InvariantCulture);
+                        info.Rect2_len2Up = double.Parse(part79, CultureInfo.InvariantCulture);
                         info.Rect2_rateEnable = bool.Parse(part80);
-                        info.Rect2_rateDown = double.Parse(part81);
-                        info.Rect2_rateUp = double.Parse(part82);
+                        info.Rect2_rateDown = double.Parse(part81, CultureInfo.InvariantCulture);
+                        info.Rect2_rateUp = double.Parse(part82, CultureInfo.InvariantCulture);
                         info.NeiberEnabled = bool.Parse(part83);
-                        info.OffSetValue = double.Parse(part84);
+                        info.OffSetValue = double.Parse(part84, CultureInfo.InvariantCulture);
                         info.NeiberThreDown = int.Parse(part85);
                         info.NeiberThreUp = int.Parse(part86);
                         info.ShowNeiber = bool.Parse(part87);

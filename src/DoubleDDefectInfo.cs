@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using System.Globalization;
 
 namespace Sense.Algorithm.Chip
 {
@@ -85,7 +86,7 @@ namespace Sense.Algorithm.Chip
                 return "启用:" + info.enabled.ToString() + ",检测通道:" + info.imgchannel.ToString()
                     + ",缺陷类型:" + info.defectID.ToString() + ",缺陷名称:" + info.defectClass + ",模板序号:" + info.modelChannel.ToString() + ",缺陷对比:" + info.contrast.ToString()
                     + ",是否连接:" + info.isconnect.ToString() + ",灰度下限:" + info.thredown.ToString() + ",灰度上限:" + info.threup.ToString()
-                    + ",最小面积:" + info.area.ToString() + ",最小连接长度:" + info.connrate.ToString() + ",最小凸出高度:" + info.convexvalue.ToString()
+                    + ",最小面积:" + info.area.ToString(CultureInfo.InvariantCulture) + ",最小连接长度:" + info.connrate.ToString(CultureInfo.InvariantCulture) + ",最小凸出高度:" + info.convexvalue.ToString(CultureInfo.InvariantCulture)
                   ;
             }
             return base.ConvertTo(context, culture, value, destinationType);
@@ -145,9 +146,9 @@ namespace Sense.Algorithm.Chip
                     doubleDDefect.isconnect = bool.Parse(isconnect);
                     doubleDDefect.thredown = int.Parse(thresholdDown);
                     doubleDDefect.threup = int.Parse(thresholdUp);
-                    doubleDDefect.area = double.Parse(area);
-                    doubleDDefect.connrate = double.Parse(connrate);
-                    doubleDDefect.convexvalue = double.Parse(convexvalue);
+                    doubleDDefect.area = double.Parse(area, CultureInfo.InvariantCulture);
+                    doubleDDefect.connrate = double.Parse(connrate, CultureInfo.InvariantCulture);
+                    doubleDDefect.convexvalue = double.Parse(convexvalue, CultureInfo.InvariantCulture);
                     return doubleDDefect;
                 }
             }

@@ -54,7 +54,7 @@ namespace Sense.Algorithm.Chip
                 FingerDuoJin stdInfo = (FingerDuoJin)value;
                 string rtn = "启用:" + stdInfo.enabled.ToString() + ",检测通道:" + stdInfo.imgchannel.ToString() +
                              ",缺陷类型:" + stdInfo.defectID.ToString() + ",缺陷名称:" + stdInfo.defectClass + ",模板序号:" + stdInfo.modelChannel.ToString() +
-                             ",灰度差:" + stdInfo.threfun.ToString() + ",open值:" + stdInfo.openvalue.ToString() + ",面积:" + stdInfo.area.ToString();
+                             ",灰度差:" + stdInfo.threfun.ToString() + ",open值:" + stdInfo.openvalue.ToString(CultureInfo.InvariantCulture) + ",面积:" + stdInfo.area.ToString();
                 return rtn;
             }
             return base.ConvertTo(context, culture, value, destinationType);
@@ -115,7 +115,7 @@ namespace Sense.Algorithm.Chip
                     info.defectClass = defectClass;
                     info.modelChannel = int.Parse(modelChannel);
                     info.threfun = int.Parse(threfun);
-                    info.openvalue = double.Parse(openvalue);
+                    info.openvalue = double.Parse(openvalue, CultureInfo.InvariantCulture);
                     info.area = int.Parse(area);
 
                     return info;

@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using System.Globalization;
 
 namespace Sense.Algorithm.Chip
 {
@@ -139,9 +140,9 @@ namespace Sense.Algorithm.Chip
                 LocOffsetInfo st = (LocOffsetInfo)value;
                 return $"启用:{st.enabled}" +
                     $",检测通道:{st.imgchannel}" +
-                    $",行最小值:{st.rowOffMin}" +
-                    $",列最小值:{st.colOffMin}" +
-                    $",角度最小值:{st.angleOffMin}";
+                    $",行最小值:{st.rowOffMin.ToString(CultureInfo.InvariantCulture)}" +
+                    $",列最小值:{st.colOffMin.ToString(CultureInfo.InvariantCulture)}" +
+                    $",角度最小值:{st.angleOffMin.ToString(CultureInfo.InvariantCulture)}";
             }
             return base.ConvertTo(context, culture, value, destinationType);
         }
@@ -178,9 +179,9 @@ namespace Sense.Algorithm.Chip
                     LocOffsetInfo info = ConverterHelper.CopyOfCurrent<LocOffsetInfo>(context);
                     info.enabled = bool.Parse(benabled);
                     info.imgchannel = int.Parse(imgchannel);
-                    info.rowOffMin = double.Parse(rowoffmin);
-                    info.colOffMin = double.Parse(coloffmin);
-                    info.angleOffMin = double.Parse(angleoffmin);
+                    info.rowOffMin = double.Parse(rowoffmin, CultureInfo.InvariantCulture);
+                    info.colOffMin = double.Parse(coloffmin, CultureInfo.InvariantCulture);
+                    info.angleOffMin = double.Parse(angleoffmin, CultureInfo.InvariantCulture);
                     return info;
                 }
             }

@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using System.Globalization;
 using System.Reflection;
 
 namespace Sense.Algorithm.Chip
@@ -233,9 +234,9 @@ namespace Sense.Algorithm.Chip
                 return $"测量位置:{st.MeaPosition}" +
                     $",启用:{st.Enabled}" +
                     $",测量类型:{st.MeaType}" +
-                    $",转换比例:{st.SizeKValue}" +
-                    $",转换补偿:{st.SizeBValue}" +
-                    $",真值下限:{st.RealSizeDown}";
+                    $",转换比例:{st.SizeKValue.ToString(CultureInfo.InvariantCulture)}" +
+                    $",转换补偿:{st.SizeBValue.ToString(CultureInfo.InvariantCulture)}" +
+                    $",真值下限:{st.RealSizeDown.ToString(CultureInfo.InvariantCulture)}";
             }
             return base.ConvertTo(context, culture, value, destinationType);
         }
@@ -277,9 +278,9 @@ namespace Sense.Algorithm.Chip
                     info.MeaPosition = MeaPosition;
                     info.Enabled = bool.Parse(Enabled);
                     info.MeaType = (MeaShapeType)Enum.Parse(typeof(MeaShapeType), MeaType);
-                    info.SizeKValue = double.Parse(SizeKValue);
-                    info.SizeBValue = double.Parse(SizeBValue);
-                    info.RealSizeDown = double.Parse(RealSizeDown);
+                    info.SizeKValue = double.Parse(SizeKValue, CultureInfo.InvariantCulture);
+                    info.SizeBValue = double.Parse(SizeBValue, CultureInfo.InvariantCulture);
+                    info.RealSizeDown = double.Parse(RealSizeDown, CultureInfo.InvariantCulture);
                     return info;
 
                 }

@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using System.Globalization;
 
 namespace Sense.Algorithm.Chip
 {
@@ -27,9 +28,9 @@ namespace Sense.Algorithm.Chip
                 PVCanLiuInfo info = (PVCanLiuInfo)value;
                 return "启用:" + info.enabled.ToString() + ",检测通道:" + info.imgchannel.ToString() + ",缺陷类型:" + info.defectID.ToString()
                     + ",缺陷名称:" + info.defectClass + ",模板序号:" + info.modelChannel.ToString() + ",缺陷对比:" + info.contrast.ToString() + ",灰度下限:" + info.thresholdDown.ToString() + ",灰度上限:" + info.thresholdUp.ToString()
-                    + ",平滑值:" + info.openValue.ToString() + ",针痕下限:" + info.zhenthreDown.ToString() + ",针痕上限:" + info.zhenthreUp.ToString() + ",针扩张:" + info.zhenDila.ToString()
-                    + ",面积:" + info.area.ToString() + ",断开:" + info.openValue1.ToString() + ",连接:" + info.closeValue1.ToString()
-                    + ",收缩:" + info.eroValue.ToString()+",空洞个数:"+info.holenum.ToString();
+                    + ",平滑值:" + info.openValue.ToString(CultureInfo.InvariantCulture) + ",针痕下限:" + info.zhenthreDown.ToString() + ",针痕上限:" + info.zhenthreUp.ToString() + ",针扩张:" + info.zhenDila.ToString(CultureInfo.InvariantCulture)
+                    + ",面积:" + info.area.ToString() + ",断开:" + info.openValue1.ToString(CultureInfo.InvariantCulture) + ",连接:" + info.closeValue1.ToString(CultureInfo.InvariantCulture)
+                    + ",收缩:" + info.eroValue.ToString(CultureInfo.InvariantCulture)+",空洞个数:"+info.holenum.ToString();
             }
             return base.ConvertTo(context, culture, value, destinationType);
         }
@@ -102,14 +103,14 @@ namespace Sense.Algorithm.Chip
                     pVCanLiu.contrast = (DefectContrast)Enum.Parse(typeof(DefectContrast), contrast);
                     pVCanLiu.thresholdDown = int.Parse(thresholdDown);
                     pVCanLiu.thresholdUp = int.Parse(thresholdUp);
-                    pVCanLiu.openValue = double.Parse(openValue);
+                    pVCanLiu.openValue = double.Parse(openValue, CultureInfo.InvariantCulture);
                     pVCanLiu.zhenthreDown = int.Parse(zhenthreDown);
                     pVCanLiu.zhenthreUp = int.Parse(zhenthreUp);
-                    pVCanLiu.zhenDila = double.Parse(zhenDila);
+                    pVCanLiu.zhenDila = double.Parse(zhenDila, CultureInfo.InvariantCulture);
                     pVCanLiu.area = int.Parse(area);
-                    pVCanLiu.openValue1 = double.Parse(openValue1);
-                    pVCanLiu.closeValue1 = double.Parse(closeValue1);
-                    pVCanLiu.eroValue = double.Parse(eroValue);
+                    pVCanLiu.openValue1 = double.Parse(openValue1, CultureInfo.InvariantCulture);
+                    pVCanLiu.closeValue1 = double.Parse(closeValue1, CultureInfo.InvariantCulture);
+                    pVCanLiu.eroValue = double.Parse(eroValue, CultureInfo.InvariantCulture);
                     pVCanLiu.holenum = int.Parse(holenum);
                     return pVCanLiu;
                 }

@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using System.Globalization;
 
 namespace Sense.Algorithm.Chip
 {
@@ -297,8 +298,8 @@ namespace Sense.Algorithm.Chip
             {
                 RegionInfo nr = (RegionInfo)value;
 
-                return "序号:" + nr.id.ToString() + ",启用:" + nr.enabled.ToString() + ",最小灰度:" + nr.minthreshold.ToString() + ",最大灰度:" + nr.maxthreshold.ToString() + ",最小面积:" + nr.minarea.ToString() + ",最大面积:" + nr.maxarea.ToString() + ",区域类型:" + nr.regiontype.ToString() + ",起始行:" + nr.row1.ToString() + ",起始列:" + nr.col1.ToString() + ",终止行:" + nr.row2.ToString() +
-                        ",终止列:" + nr.col2.ToString() + ",强制转换:" + nr.istrans1.ToString() + ",中心行:" + nr.rowcenter.ToString() + ",中心列:" + nr.colcenter.ToString() + ",角度:" + nr.phi.ToString() + ",长边:" + nr.length1.ToString() + ",宽边:" + nr.length2.ToString() + ",强制转换:" + nr.istrans2.ToString() + ",xmlName:" + nr.xmlName;
+                return "序号:" + nr.id.ToString() + ",启用:" + nr.enabled.ToString() + ",最小灰度:" + nr.minthreshold.ToString() + ",最大灰度:" + nr.maxthreshold.ToString() + ",最小面积:" + nr.minarea.ToString() + ",最大面积:" + nr.maxarea.ToString() + ",区域类型:" + nr.regiontype.ToString() + ",起始行:" + nr.row1.ToString(CultureInfo.InvariantCulture) + ",起始列:" + nr.col1.ToString(CultureInfo.InvariantCulture) + ",终止行:" + nr.row2.ToString(CultureInfo.InvariantCulture) +
+                        ",终止列:" + nr.col2.ToString(CultureInfo.InvariantCulture) + ",强制转换:" + nr.istrans1.ToString() + ",中心行:" + nr.rowcenter.ToString(CultureInfo.InvariantCulture) + ",中心列:" + nr.colcenter.ToString(CultureInfo.InvariantCulture) + ",角度:" + nr.phi.ToString(CultureInfo.InvariantCulture) + ",长边:" + nr.length1.ToString(CultureInfo.InvariantCulture) + ",宽边:" + nr.length2.ToString(CultureInfo.InvariantCulture) + ",强制转换:" + nr.istrans2.ToString() + ",xmlName:" + nr.xmlName;
             }
 
             return base.ConvertTo(context, culture, value, destinationType);
@@ -333,16 +334,16 @@ namespace Sense.Algorithm.Chip
                         info.minarea = int.Parse(NextField());
                         info.maxarea = int.Parse(NextField());
                         info.regiontype = (RegionType)Enum.Parse(typeof(RegionType), NextField());
-                        info.row1 = double.Parse(NextField());
-                        info.col1 = double.Parse(NextField());
-                        info.row2 = double.Parse(NextField());
-                        info.col2 = double.Parse(NextField());
+                        info.row1 = double.Parse(NextField(), CultureInfo.InvariantCulture);
+                        info.col1 = double.Parse(NextField(), CultureInfo.InvariantCulture);
+                        info.row2 = double.Parse(NextField(), CultureInfo.InvariantCulture);
+                        info.col2 = double.Parse(NextField(), CultureInfo.InvariantCulture);
                         info.istrans1 = bool.Parse(NextField());
-                        info.rowcenter = double.Parse(NextField());
-                        info.colcenter = double.Parse(NextField());
-                        info.phi = double.Parse(NextField());
-                        info.length1 = double.Parse(NextField());
-                        info.length2 = double.Parse(NextField());
+                        info.rowcenter = double.Parse(NextField(), CultureInfo.InvariantCulture);
+                        info.colcenter = double.Parse(NextField(), CultureInfo.InvariantCulture);
+                        info.phi = double.Parse(NextField(), CultureInfo.InvariantCulture);
+                        info.length1 = double.Parse(NextField(), CultureInfo.InvariantCulture);
+                        info.length2 = double.Parse(NextField(), CultureInfo.InvariantCulture);
                         info.istrans2 = bool.Parse(NextField());
                         info.xmlName = str.Substring(colon + 1);
                         return info;

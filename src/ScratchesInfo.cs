@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using System.Globalization;
 
 namespace Sense.Algorithm.Chip
 {
@@ -81,8 +82,8 @@ namespace Sense.Algorithm.Chip
             {
                 ScratchesInfo info = (ScratchesInfo)value;
                 return "启用:" + info.enabled.ToString() + ",图片通道:" + info.imgchannel.ToString() + ",缺陷类型:" + info.defectID.ToString()
-                    + ",缺陷名称:" + info.defectClass + ",模板序号:" + info.modelChannel.ToString() + ",划伤长宽比:" + info.whRatio.ToString()
-                    + ",划伤长:" + info.minlength.ToString();
+                    + ",缺陷名称:" + info.defectClass + ",模板序号:" + info.modelChannel.ToString() + ",划伤长宽比:" + info.whRatio.ToString(CultureInfo.InvariantCulture)
+                    + ",划伤长:" + info.minlength.ToString(CultureInfo.InvariantCulture);
             }
             return base.ConvertTo(context, culture, value, destinationType);
         }
@@ -122,8 +123,8 @@ namespace Sense.Algorithm.Chip
                     scratches.defectID = int.Parse(defectID);
                     scratches.defectClass = defectClass;
                     scratches.modelChannel = int.Parse(modelChannel);
-                    scratches.whRatio = double.Parse(whRatio);
-                    scratches.minlength = double.Parse(minlength);
+                    scratches.whRatio = double.Parse(whRatio, CultureInfo.InvariantCulture);
+                    scratches.minlength = double.Parse(minlength, CultureInfo.InvariantCulture);
                     return scratches;
                 }
             }

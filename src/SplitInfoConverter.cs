@@ -54,11 +54,11 @@ namespace Sense.Algorithm.Chip
                              ",缺陷名称:" + stdInfo.defectClass + 
                              ",模板序号:" + stdInfo.modelChannel.ToString() +
                              ",对比度:" + stdInfo.contrast.ToString() +
-                             ",比例:" + stdInfo.percent.ToString() + 
-                             ",灰度差:" + stdInfo.threshold.ToString() + 
-                             ",面积:" + stdInfo.area.ToString() +  
-                             ",宽度:" + stdInfo.width.ToString() +  
-                             ",高度:" + stdInfo.height.ToString() + 
+                             ",比例:" + stdInfo.percent.ToString(CultureInfo.InvariantCulture) + 
+                             ",灰度差:" + stdInfo.threshold.ToString(CultureInfo.InvariantCulture) + 
+                             ",面积:" + stdInfo.area.ToString(CultureInfo.InvariantCulture) +  
+                             ",宽度:" + stdInfo.width.ToString(CultureInfo.InvariantCulture) +  
+                             ",高度:" + stdInfo.height.ToString(CultureInfo.InvariantCulture) + 
                              ",扩展宽度:" + stdInfo.dilaWidth.ToString() + 
                              ",扩展高度:" + stdInfo.dilaHeight.ToString();
                 return rtn;
@@ -143,11 +143,11 @@ namespace Sense.Algorithm.Chip
                         info.defectClass = defectClass;
                         info.modelChannel = int.Parse(modelChannel);
                         info.contrast = (DefectContrast)Enum.Parse(typeof(DefectContrast), contrast);
-                        info.percent = double.Parse(percent);
-                        info.threshold = double.Parse(threshold);
-                        info.area = double.Parse(area);
-                        info.width = double.Parse(width);
-                        info.height = double.Parse(height);
+                        info.percent = double.Parse(percent, CultureInfo.InvariantCulture);
+                        info.threshold = double.Parse(threshold, CultureInfo.InvariantCulture);
+                        info.area = double.Parse(area, CultureInfo.InvariantCulture);
+                        info.width = double.Parse(width, CultureInfo.InvariantCulture);
+                        info.height = double.Parse(height, CultureInfo.InvariantCulture);
                         info.dilaWidth = int.Parse(dilaWidth);
                         info.dilaHeight = int.Parse(dilaHeight);
 

@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using System.Globalization;
 
 namespace Sense.Algorithm.Chip
 {
@@ -70,9 +71,9 @@ namespace Sense.Algorithm.Chip
             {
                 StraddleDefectInfo info = (StraddleDefectInfo)value;
                 return "启用:" + info.enabled.ToString() + ",检测通道:" + info.imgchannel.ToString() 
-                    +",缺陷类型:" + info.defectID.ToString() + ",缺陷名称:" + info.defectClass + ",模板序号:" + info.modelChannel.ToString() + ",缺陷对比:" + info.contrast.ToString()+ ",扩张值:" +info.dilavalue.ToString()
+                    +",缺陷类型:" + info.defectID.ToString() + ",缺陷名称:" + info.defectClass + ",模板序号:" + info.modelChannel.ToString() + ",缺陷对比:" + info.contrast.ToString()+ ",扩张值:" +info.dilavalue.ToString(CultureInfo.InvariantCulture)
              + ",灰度下限:" + info.thredown.ToString() + ",灰度上限:" + info.threup.ToString()
-             + ",最小面积:" + info.area.ToString()  + ",最小距离:" + info.dismin.ToString() + ",最大距离:" + info.dismax.ToString()
+             + ",最小面积:" + info.area.ToString(CultureInfo.InvariantCulture)  + ",最小距离:" + info.dismin.ToString(CultureInfo.InvariantCulture) + ",最大距离:" + info.dismax.ToString(CultureInfo.InvariantCulture)
           ;
             }
             return base.ConvertTo(context, culture, value, destinationType);
@@ -129,12 +130,12 @@ namespace Sense.Algorithm.Chip
                     straddle.defectClass = defectClass;
                     straddle.modelChannel = int.Parse(modelChannel);
                     straddle.contrast = (DefectContrast)Enum.Parse(typeof(DefectContrast), contrast);
-                    straddle.dilavalue = double.Parse(dilavalue);
+                    straddle.dilavalue = double.Parse(dilavalue, CultureInfo.InvariantCulture);
                     straddle.thredown = int.Parse(thresholdDown);
                     straddle.threup = int.Parse(thresholdUp);
-                    straddle.area = double.Parse(area);
-                    straddle.dismin = double.Parse(dismin);
-                    straddle.dismax = double.Parse(dismax);
+                    straddle.area = double.Parse(area, CultureInfo.InvariantCulture);
+                    straddle.dismin = double.Parse(dismin, CultureInfo.InvariantCulture);
+                    straddle.dismax = double.Parse(dismax, CultureInfo.InvariantCulture);
                     return straddle;
                    
                 }

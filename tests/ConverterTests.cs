@@ -1,4 +1,5 @@
 using System.ComponentModel;
+using System.Globalization;
 using System.Reflection;
 using Sense.Algorithm.Chip;
 
@@ -40,20 +41,36 @@ public class ConverterTests
         return block;
     }
 
+    //小数点为逗号的区域设置(如 de-DE)
+    static CultureInfo CommaDecimal()
+    {
+        CultureInfo culture = (CultureInfo)CultureInfo.InvariantCulture.Clone();
+        culture.NumberFormat.NumberDecimalSeparator = ",";
+        culture.NumberFormat.NumberGroupSeparator = ".";
+        return culture;
+    }
+
+    //属性表按当前区域设置转换：小数点为逗号时摘要也能读回
     [Theory]
     [MemberData(nameof(ParsingBlocks))]
     public void SummaryReadsBackEveryListedField(Type t)
     {
-        TypeConverter conv = ConverterOf(t);
-        object block = Filled(t);
-        string text = conv.ConvertToString(block);
-        object back = conv.ConvertFromString(text);
+        CultureInfo current = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = CommaDecimal();
+        try
+        {
+            TypeConverter conv = ConverterOf(t);
+            object block = Filled(t);
+            string text = conv.ConvertToString(block);
+            object back = conv.ConvertFromString(text);
 
-        //摘要列出的属性：改回默认值时文本会变
-        var wrong = Fields(t).Where(p => conv.ConvertToString(Filled(t, p)) != text)
-            .Where(p => !Equals(p.GetValue(block), p.GetValue(back)))
-            .Select(p => $"{p.Name}: {p.GetValue(block)} -> {p.GetValue(back)}").ToList();
-        Assert.Empty(wrong);
+            //摘要列出的属性：改回默认值时文本会变
+            var wrong = Fields(t).Where(p => conv.ConvertToString(Filled(t, p)) != text)
+                .Where(p => !Equals(p.GetValue(block), p.GetValue(back)))
+                .Select(p => $"{p.Name}: {p.GetValue(block)} -> {p.GetValue(back)}").ToList();
+            Assert.Empty(wrong);
+        }
+        finally { CultureInfo.CurrentCulture = current; }
     }
 
     //属性表能把文本转回的参数块(CanConvertFrom(string))
