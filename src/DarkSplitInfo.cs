@@ -412,7 +412,7 @@ namespace Sense.Algorithm.Chip
         /// <returns></returns>
         public override bool CanConvertFrom(ITypeDescriptorContext context, Type sourceType)
         {
-            if (sourceType == typeof(AverageInfo))
+            if (sourceType == typeof(string))
                 return true;
             return base.CanConvertFrom(context, sourceType);
         }

@@ -69,6 +69,7 @@ public class ConverterTests
                 .Where(p => !Equals(p.GetValue(block), p.GetValue(back)))
                 .Select(p => $"{p.Name}: {p.GetValue(block)} -> {p.GetValue(back)}").ToList();
             Assert.Empty(wrong);
+            Assert.True(conv.CanConvertFrom(typeof(string)));
         }
         finally { CultureInfo.CurrentCulture = current; }
     }
