@@ -109,7 +109,7 @@ namespace Sense.Algorithm.Chip
                     if (iComma == -1) iComma = strValue.Length;
                     string circularity = strValue.Substring(iColon + 1, iComma - iColon - 1);
 
-                    AnnualInfo info = new AnnualInfo();
+                    AnnualInfo info = ConverterHelper.CopyOfCurrent<AnnualInfo>(context);
                     info.enabled = bool.Parse(enabled);
                     info.imgchannel = int.Parse(channel);
                     info.defectID = int.Parse(defectid);

@@ -113,7 +113,7 @@ namespace Sense.Algorithm.Chip
                     if (iComma == -1) iComma = strValue.Length;
                     string smoothvalue = strValue.Substring(iColon + 1, iComma - iColon - 1);
 
-                    CBHuanInfo info = new CBHuanInfo();
+                    CBHuanInfo info = ConverterHelper.CopyOfCurrent<CBHuanInfo>(context);
                     info.enabled = bool.Parse(enabled);
                     info.imgchannel = int.Parse(channel);
                     info.defectID = int.Parse(defectid);

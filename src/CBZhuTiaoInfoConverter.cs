@@ -102,7 +102,7 @@ namespace Sense.Algorithm.Chip
                     comma=str.IndexOf(',', comma+1);
                     if (comma == -1) comma = str.Length;
                     string length1max= str.Substring(colon + 1, comma - colon - 1);
-                    CBZhuTiaoInfo info = new CBZhuTiaoInfo();
+                    CBZhuTiaoInfo info = ConverterHelper.CopyOfCurrent<CBZhuTiaoInfo>(context);
                     info.enabled = bool.Parse(enabled);
                     info.imgchannel = int.Parse(imgchannel);
                     info.defectID = int.Parse(defectID);
@@ -284,7 +284,7 @@ namespace Sense.Algorithm.Chip
                     comma = str.IndexOf(',', comma + 1);
                     if (comma == -1) comma = str.Length;
                     string length1max = str.Substring(colon + 1, comma - colon - 1);
-                    MesaLostInfo info = new MesaLostInfo();
+                    MesaLostInfo info = ConverterHelper.CopyOfCurrent<MesaLostInfo>(context);
                     info.enabled = bool.Parse(enabled);
                     info.imgchannel = int.Parse(imgchannel);
                     info.defectID = int.Parse(defectID);

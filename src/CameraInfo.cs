@@ -337,7 +337,7 @@ namespace Sense.Algorithm.Chip
 
 
 
-                    BinaryInfo info = new BinaryInfo();
+                    BinaryInfo info = ConverterHelper.CopyOfCurrent<BinaryInfo>(context);
                     info.enabled = bool.Parse(txt1);
                     info.imgchannel = Int32.Parse(txt2);
                     info.defectID = Int32.Parse(txt3);

@@ -480,7 +480,7 @@ namespace Sense.Algorithm.Chip
                     string v9 = s.Substring(idx1 + 1, idx2 - idx1 - 1);
 
                     
-                    AverageInfo obj = new AverageInfo();
+                    AverageInfo obj = ConverterHelper.CopyOfCurrent<AverageInfo>(context);
                     obj.enabled = bool.Parse(v1);
                     obj.imgchannel = int.Parse(v2);
                     obj.lowthreshold = int.Parse(v3);

@@ -108,7 +108,7 @@ namespace Sense.Algorithm.Chip
                     if (iComma == -1) iComma = strValue.Length;
                     string area = strValue.Substring(iColon + 1, iComma - iColon - 1);
 
-                    FingerDuoJin info = new FingerDuoJin();
+                    FingerDuoJin info = ConverterHelper.CopyOfCurrent<FingerDuoJin>(context);
                     info.enabled = bool.Parse(enabled);
                     info.imgchannel = int.Parse(channel);
                     info.defectID = int.Parse(defectid);

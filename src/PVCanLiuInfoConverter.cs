@@ -94,7 +94,7 @@ namespace Sense.Algorithm.Chip
                     comIndex = sstr.IndexOf(',', comIndex + 1);
                     if (comIndex == -1) comIndex = sstr.Length;
                     string holenum = sstr.Substring(index + 1, comIndex - index - 1);
-                    PVCanLiuInfo pVCanLiu = new PVCanLiuInfo();
+                    PVCanLiuInfo pVCanLiu = ConverterHelper.CopyOfCurrent<PVCanLiuInfo>(context);
                     pVCanLiu.enabled = bool.Parse(enable);
                     pVCanLiu.imgchannel = int.Parse(imgchannel);
                     pVCanLiu.defectID = int.Parse(defectID);

@@ -123,7 +123,7 @@ namespace Sense.Algorithm.Chip
                     comIndex = sstr.IndexOf(',', comIndex + 1);
                     if (comIndex == -1) comIndex = sstr.Length;
                     string dismax = sstr.Substring(index + 1, comIndex - index - 1);
-                    StraddleDefectInfo straddle = new StraddleDefectInfo();
+                    StraddleDefectInfo straddle = ConverterHelper.CopyOfCurrent<StraddleDefectInfo>(context);
                     straddle.enabled = bool.Parse(enable);
                     straddle.imgchannel =int.Parse(imgchannel);
                     straddle.defectID = int.Parse(defectID);
