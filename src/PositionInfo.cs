@@ -3,7 +3,7 @@ using System.ComponentModel;
 
 namespace Sense.Algorithm.Chip
 {
-    [DefaultValue("id")]
+    [DefaultProperty("id")]
     public class PositionInfo
     {
 

@@ -3,7 +3,7 @@ using System.ComponentModel;
 
 namespace Sense.Algorithm.Chip
 {
-    [DefaultValue("id")]
+    [DefaultProperty("id")]
     [DisplayName("产品信息")]
     public class ProductInfo
     {

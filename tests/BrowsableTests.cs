@@ -19,6 +19,13 @@ public class BrowsableTests
             field.SetValue(TypeDescriptor.GetProperties(o)[name].Attributes[typeof(BrowsableAttribute)], true);
     }
 
+    //属性表打开料型、工位时选中序号
+    [Fact]
+    public void ProductAndPositionDefaultToId()
+    {
+        Assert.Equal(("id", "id"), (TypeDescriptor.GetDefaultProperty(typeof(ProductInfo))?.Name, TypeDescriptor.GetDefaultProperty(typeof(PositionInfo))?.Name));
+    }
+
     [Fact]
     public void InspectTypeShowsLightDarkOrSpecialBlocks()
     {
