@@ -14,8 +14,8 @@ namespace Sense.Algorithm.Chip
         /// <returns></returns>
         public override bool CanConvertTo(ITypeDescriptorContext context, Type destinationType)
         {
-            //允许转换为自身类型
-            if (destinationType == typeof(AnnualInfo))
+            //允许转换为string类型
+            if (destinationType == typeof(string))
             {
                 return true;
             }

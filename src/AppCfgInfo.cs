@@ -206,7 +206,7 @@ namespace Sense.Algorithm.Chip
         //在ConvertTo方法中，你可以将对象转换为字符串或其他所需的格式
         public override bool CanConvertTo(ITypeDescriptorContext context, Type destinationType)
         {
-            if (destinationType == typeof(LanInfo))
+            if (destinationType == typeof(string))
             {
                 return true;
             }

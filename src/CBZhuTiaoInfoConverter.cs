@@ -15,7 +15,7 @@ namespace Sense.Algorithm.Chip
         /// <returns></returns>
         public override bool CanConvertTo(ITypeDescriptorContext context, Type destinationType)
         {
-            if (destinationType == typeof(CBZhuTiaoInfo))
+            if (destinationType == typeof(string))
             {
                 return true;
             }
@@ -207,7 +207,7 @@ namespace Sense.Algorithm.Chip
         /// <returns></returns>
         public override bool CanConvertTo(ITypeDescriptorContext context, Type destinationType)
         {
-            if (destinationType == typeof(MesaLostInfo))
+            if (destinationType == typeof(string))
             {
                 return true;
             }

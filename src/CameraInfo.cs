@@ -82,7 +82,7 @@ namespace Sense.Algorithm.Chip
     {
         public override bool CanConvertTo(ITypeDescriptorContext context, Type destinationType)
         {
-            if (destinationType == typeof(CameraInfo)) { return true; }
+            if (destinationType == typeof(string)) { return true; }
             return base.CanConvertTo(context, destinationType);
         }
 
@@ -273,7 +273,7 @@ namespace Sense.Algorithm.Chip
     {
         public override bool CanConvertTo(ITypeDescriptorContext context, Type destinationType)
         {
-            if (destinationType == typeof(BinaryInfo)) { return true; }
+            if (destinationType == typeof(string)) { return true; }
             return base.CanConvertTo(context, destinationType);
         }
 

@@ -102,7 +102,7 @@ namespace Sense.Algorithm.Chip
         /// <returns></returns>
         public override bool CanConvertTo(ITypeDescriptorContext context, Type destinationType)
         {
-            if (destinationType == typeof(ChipErrorInfo))
+            if (destinationType == typeof(string))
             {
                 return true;
             }

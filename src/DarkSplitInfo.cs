@@ -170,7 +170,7 @@ namespace Sense.Algorithm.Chip
         /// <returns></returns>
         public override bool CanConvertTo(ITypeDescriptorContext context, Type destinationType)
         {
-            if (destinationType == typeof(DarkSplitInfo))
+            if (destinationType == typeof(string))
             {
                 return true;
             }
@@ -399,7 +399,7 @@ namespace Sense.Algorithm.Chip
         /// <returns></returns>
         public override bool CanConvertTo(ITypeDescriptorContext context, Type destinationType)
         {
-            if (destinationType == typeof(AverageInfo))
+            if (destinationType == typeof(string))
                 return true;
             return base.CanConvertTo(context, destinationType);
         }
@@ -572,7 +572,7 @@ namespace Sense.Algorithm.Chip
         /// <returns></returns>
         public override bool CanConvertTo(ITypeDescriptorContext context, Type destinationType)
         {
-            if (destinationType == typeof(MatchInfo))
+            if (destinationType == typeof(string))
             {
                 return true;
             }
@@ -732,7 +732,7 @@ namespace Sense.Algorithm.Chip
         /// <returns></returns>
         public override bool CanConvertTo(ITypeDescriptorContext context, Type destinationType)
         {
-            if (destinationType == typeof(SizeInfo))
+            if (destinationType == typeof(string))
             {
                 return true;
             }

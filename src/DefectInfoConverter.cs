@@ -9,8 +9,8 @@ namespace Sense.Algorithm.Chip
         // 重写 CanConvertTo 方法，指示是否可以从该类型转换到目标类型。
         public override bool CanConvertTo(ITypeDescriptorContext context, Type destinationType)
         {
-            // 如果目标类型是DefectInfo，则返回 true。
-            if (destinationType == typeof(DefectInfo))
+            // 如果目标类型是string，则返回 true。
+            if (destinationType == typeof(string))
                 return true;
 
             // 否则调用基类的方法进行判断。

@@ -65,7 +65,7 @@ namespace Sense.Algorithm.Chip
     {
         public override bool CanConvertTo(ITypeDescriptorContext context, Type destinationType)
         {
-            if (destinationType == typeof(DoubleDDefectInfo))
+            if (destinationType == typeof(string))
             {
                 return true;
             }

@@ -127,7 +127,7 @@ namespace Sense.Algorithm.Chip
     {
         public override bool CanConvertTo(ITypeDescriptorContext context, Type destinationType)
         {
-            if (destinationType == typeof(LocOffsetInfo))
+            if (destinationType == typeof(string))
             {
                 return true;
             }

@@ -220,7 +220,7 @@ namespace Sense.Algorithm.Chip
     {
         public override bool CanConvertTo(ITypeDescriptorContext context, Type destinationType)
         {
-            if (destinationType == typeof(MeasureInfo))
+            if (destinationType == typeof(string))
             {
                 return true;
             }

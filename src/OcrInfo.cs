@@ -102,7 +102,7 @@ namespace Sense.Algorithm.Chip
     {
         public override bool CanConvertTo(ITypeDescriptorContext context, Type destinationType)
         {
-            if (destinationType == typeof(OcrInfo))
+            if (destinationType == typeof(string))
             {
                 return true;
             }

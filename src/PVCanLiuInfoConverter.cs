@@ -8,7 +8,7 @@ namespace Sense.Algorithm.Chip
     {
         public override bool CanConvertTo(ITypeDescriptorContext context, Type destinationType)
         {
-            if (destinationType == typeof(PVCanLiuInfo))
+            if (destinationType == typeof(string))
             {
                 return true;
             }

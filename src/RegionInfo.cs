@@ -278,7 +278,7 @@ namespace Sense.Algorithm.Chip
     {
         public override bool CanConvertTo(ITypeDescriptorContext context, System.Type destinationType)
         {
-            if (destinationType == typeof(RegionInfo))
+            if (destinationType == typeof(string))
                 return true;
 
             return base.CanConvertTo(context, destinationType);

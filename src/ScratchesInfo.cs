@@ -63,7 +63,7 @@ namespace Sense.Algorithm.Chip
     {
         public override bool CanConvertTo(ITypeDescriptorContext context, Type destinationType)
         {
-            if (destinationType == typeof(ScratchesInfo))
+            if (destinationType == typeof(string))
             {
                 return true;
             }

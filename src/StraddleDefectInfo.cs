@@ -52,7 +52,7 @@ namespace Sense.Algorithm.Chip
     {
         public override bool CanConvertTo(ITypeDescriptorContext context, Type destinationType)
         {
-            if (destinationType == typeof(StraddleDefectInfo))
+            if (destinationType == typeof(string))
             {
                 return true;
             }

@@ -70,6 +70,8 @@ public class ConverterTests
                 .Select(p => $"{p.Name}: {p.GetValue(block)} -> {p.GetValue(back)}").ToList();
             Assert.Empty(wrong);
             Assert.True(conv.CanConvertFrom(typeof(string)));
+            //只转换为摘要文本：不声称能转换为自身类型(ConvertTo 对它会抛异常)
+            Assert.False(conv.CanConvertTo(t));
         }
         finally { CultureInfo.CurrentCulture = current; }
     }
