@@ -1003,11 +1003,11 @@ namespace Sense.Algorithm.Chip
                     {
                         string materialId = product.materialID;
 
-                        if (isFirst)
+                        if (clientThread == null)
                         {
                             PlatformSocketClient.Instance.Init("AOIAlgorithm");
                             PlatformSocketHandler.milliseconds = 15000;
-                            var clientThread = new Thread(() => PlatformSocketClient.Instance.Start()) { IsBackground = true };
+                            clientThread = new Thread(() => PlatformSocketClient.Instance.Start()) { IsBackground = true };
                             clientThread.Start();
                             isFirst = false;
                         }
