@@ -76,9 +76,6 @@ public class ConverterTests
         finally { CultureInfo.CurrentCulture = current; }
     }
 
-    //属性表能把文本转回的参数块(CanConvertFrom(string))
-    public static IEnumerable<object[]> GridEditableBlocks => Enumerable.Where<object[]>(ParsingBlocks, row => ConverterOf((Type)row[0]).CanConvertFrom(typeof(string)));
-
     sealed class Holder { public object Block { get; set; } }
 
     //属性表编辑 Holder.Block 的摘要文本时交给转换器的上下文
@@ -93,7 +90,7 @@ public class ConverterTests
     }
 
     [Theory]
-    [MemberData(nameof(GridEditableBlocks))]
+    [MemberData(nameof(ParsingBlocks))]
     public void EditedSummaryKeepsWhatTheSummaryDoesNotList(Type t)
     {
         TypeConverter conv = ConverterOf(t);
